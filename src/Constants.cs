@@ -1,0 +1,15 @@
+public class Constants
+{
+    public enum Scenes
+    {
+        Menu,
+        Game
+    };
+
+    public enum MenuState
+    {
+        None,
+        Levels
+    }
+
+}

@@ -1,0 +1,36 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class SlowMotion : MonoBehaviour
+{
+    public float speed;
+    bool b;
+    // Use this for initialization
+    void Start()
+    {
+        // speed holds twice the starting agent speed and is restored after every slow, so the
+        // first slow ends with the agent moving faster than it began.
+        speed = GetComponent<NavMeshAgent>().speed * 2;
+    }
+    public IEnumerator  Slow (float time)
+    {
+        // b stops repeated slows from halving the speed again while one is already running.
+        if (!b)
+        {
+            GetComponent<NavMeshAgent>().speed = GetComponent<NavMeshAgent>().speed / 2;
+            b = true;
+        }
+        yield return new WaitForSeconds(time);
+        GetComponent<NavMeshAgent>().speed = speed;
+        b = false;
+    }
+    public void StartSlow (float time) 
+    {   if(!b) StartCoroutine(Slow(time));
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

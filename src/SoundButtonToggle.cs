@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SoundButtonToggle : MonoBehaviour
+{
+
+    public Slider ValueSlider;
+
+    public SoundManager.SoundType Type;
+
+    void Awake()
+    {
+
+        SoundManager.instance.AddValueChangeByType(Type, delegate(float value)
+        {
+            if (this != null)
+            {
+                ValueChanged(value);
+            }
+        });
+    }
+
+    void Start()
+    {
+        ValueChanged(SoundManager.instance.GetValueByType(Type));
+    }
+
+    void ValueChanged(float value)
+    {
+        Toggle toggle = GetComponent<Toggle>();
+        if (toggle != null)
+        {
+            toggle.isOn = value > 0f;
+        }
+    }
+
+    public void ToggleAction(bool isChecked)
+    {
+        float maxValue;
+        if (isChecked)
+        {
+            float value = SoundManager.instance.GetValueByType(Type);
+            maxValue = value > 0 ? value : 0.5f;
+        }
+        else
+        {
+            maxValue = 0f;
+        }
+
+
+        SoundManager.instance.SetValueByType(maxValue, Type);
+
+        if (ValueSlider != null)
+        {
+            if (!isChecked && ValueSlider.value > 0)
+                ValueSlider.value = 0;
+
+            if (isChecked && ValueSlider.value == 0)
+                ValueSlider.value = maxValue;
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class TowerProjectile : MonoBehaviour
+{
+    public GameObject[] trajectory;
+    private GameObject target;
+
+    public float damage;
+
+    public float timeSlow;
+
+    public GameObject Explosion;
+
+    public float speed;
+    public bool isGreen;
+
+    int i = 0;
+
+    void Start()
+    {
+        if (trajectory.Length > 0)
+        {
+            target = trajectory[i];
+        }
+        // Caps lifetime at 2.5 seconds; a shot that never arrives vanishes without exploding or
+        // damaging.
+        Destroy(gameObject, 2.5f);
+    }
+
+    void Update()
+    {
+        for(int a = 0;a < trajectory.Length;a++)
+        {
+            // A destroyed waypoint makes the shot explode in place with no damage.
+            if (!trajectory[a])
+            {
+                Instantiate(Explosion, transform.position, Explosion.transform.rotation);
+                Destroy(gameObject);
+                return;
+            }
+        }
+
+        if (trajectory[i]) {
+            if (trajectory.Length > i)
+            {
+                if (i == 0 && trajectory.Length > 1)
+                {
+                    // The first waypoint drifts toward the second while it is still the target.
+                    trajectory[i].transform.position = Vector3.Lerp(trajectory[i].transform.position, trajectory[i + 1].transform.position, speed * 0.1f * Time.deltaTime);
+                }
+                // Within 0.5 units counts as reached; only the last waypoint receives the hit.
+                if (Vector3.Distance(target.transform.position, transform.position) <= 0.5f)
+                {
+                    if (i == trajectory.Length - 1)
+                    {
+                        Instantiate(Explosion, transform.position, trajectory[i].transform.rotation);
+                        Hitter.Hit(trajectory[i], gameObject, damage);
+                        Destroy(gameObject);
+                        return;
+                    }
+                    else
+                    {
+                        i++;
+                        target = trajectory[i];
+                    }
+                }
+            }
+            transform.position = Vector3.MoveTowards(transform.position, target.transform.position, speed * Time.deltaTime);
+        } else
+        {
+            Instantiate(Explosion, transform.position, Explosion.transform.rotation);
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class mapArray : MonoBehaviour
+{
+
+    public GameObject[] Maps;
+}
