@@ -97,6 +97,8 @@ public class ArenaController : MonoBehaviour {
 			{
 				level++;
 			}
+			if (level > PlayerPrefs.GetInt("wavecount"))
+				PlayerPrefs.SetInt("wavecount", level);
 			// Every spawn point is marked finished before Wave, so each cycle restarts all of
 			// them.
 			for (int i = 0; i < this.resp.Length; i++) {

@@ -3,7 +3,8 @@ public class Constants
     public enum Scenes
     {
         Menu,
-        Game
+        Game,
+        Story
     };
 
     public enum MenuState

@@ -110,6 +110,7 @@ public class IAPManager : MonoBehaviour
 
     public static void BuyIAP(string itemId, BuyCallbackMethod callback)
     {
+        Reign.InAppPurchaseManager.MainInAppAPI.Buy(itemId, (id, receipt, succeeded) => callback(id, receipt, succeeded));
     }
 
 

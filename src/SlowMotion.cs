@@ -9,9 +9,7 @@ public class SlowMotion : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // speed holds twice the starting agent speed and is restored after every slow, so the
-        // first slow ends with the agent moving faster than it began.
-        speed = GetComponent<NavMeshAgent>().speed * 2;
+        speed = GetComponent<NavMeshAgent>().speed;
     }
     public IEnumerator  Slow (float time)
     {

@@ -54,6 +54,8 @@ public class TowerProjectile : MonoBehaviour
                     if (i == trajectory.Length - 1)
                     {
                         Instantiate(Explosion, transform.position, trajectory[i].transform.rotation);
+                        if (timeSlow > 0 && trajectory[i].GetComponent<SlowMotion>())
+                            trajectory[i].GetComponent<SlowMotion>().StartSlow(timeSlow);
                         Hitter.Hit(trajectory[i], gameObject, damage);
                         Destroy(gameObject);
                         return;

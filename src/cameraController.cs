@@ -54,8 +54,8 @@ public class cameraController : MonoBehaviour
         GetComponent<Animator>().SetInteger("viebon", 0);
         Invoke("endAnim", 0.5f);
         vieb2 = true;
-        player2.transform.GetChild(0).GetComponent<anim_end>().end();
-        player.transform.GetChild(0).GetComponent<anim_end>().end();
+        player2.transform.GetChild(0).GetComponent<Arena_anim_end>().end();
+        player.transform.GetChild(0).GetComponent<Arena_anim_end>().end();
         GamePanel.SetActive(true);
         baton.SetActive(false);
         // vieb and vieb2 are latched so Update never restarts the intro steps.

@@ -1,0 +1,27 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// The stand-in engine is one global scene: every test starts from a reset scene and reset game statics.
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Host.Reset();
+        foreach (Type t in typeof(MApplication).Assembly.GetTypes())
+        {
+            if (t.IsGenericTypeDefinition) continue;
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+        }
+    }
+
+    // An object of the scene with the given components, as the scene file would hold it.
+    protected static GameObject Make(string name, params Type[] components)
+    {
+        return new GameObject(name, components);
+    }
+}
