@@ -29,6 +29,7 @@ namespace UnityEngine
         internal static int pendingLevel = -1;
         internal static bool quitRequested;
 
+        static Application() { ResetState(); }
         static void ResetState() { loadedLevel = 0; loadedLevelName = ""; pendingLevel = -1; quitRequested = false; }
 
         public static void LoadLevel(int index)

@@ -50,7 +50,13 @@ namespace UnityEngine
             }
         }
 
-        public static void SetLevels(params string[] names) { levels.Clear(); levels.AddRange(names); }
+        // Names the levels of the build by index; the running level is the one at Application.loadedLevel (0 at start).
+        public static void SetLevels(params string[] names)
+        {
+            levels.Clear();
+            levels.AddRange(names);
+            Application.loadedLevelName = levels[Application.loadedLevel];
+        }
 
         // Keeps an object out of the scene as a prefab: not updated, not found; Instantiate gives live copies.
         public static GameObject Prefab(string name) { GameObject go = new GameObject(name); MarkPrefab(go); return go; }
