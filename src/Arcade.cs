@@ -55,7 +55,7 @@ public void OpenArcade()
 		babah ();
 		if( Application.loadedLevel > 0 ) 
 		{
-			Arcad ();
+			LoadStory ();
 			MApplication.CurrentLevel = 1;
 		}
 		else 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A fighter's stats; hp 1 is full health, and the strike scales multiply its damage.
+/// A fighter's stats; hp 1 is full health, and the strike scales multiply the damage it takes.
 /// </summary>
 public class Stats : MonoBehaviour
 {

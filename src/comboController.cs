@@ -23,7 +23,7 @@ public class comboController : MonoBehaviour
         Animator anim = GetComponent<Adder>().cloneChar.GetComponent<Animator>();
         if (anim != null)
             anim.SetInteger("udar", udar);
-        Stats stats = GetComponent<Stats>();
-        Emenem.GetComponent<Stats>().hp -= Damage * (udar <= 2 ? stats.HandScale : stats.LagScale);
+        Stats stats = Emenem.GetComponent<Stats>();
+        stats.hp -= Damage * (udar <= 2 ? stats.HandScale : stats.LagScale);
     }
 }

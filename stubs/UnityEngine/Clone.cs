@@ -89,6 +89,10 @@ namespace UnityEngine
 
         static object CopyValue(object v, Dictionary<Object, Object> map, bool engineType, int depth)
         {
+            // A listener on a component inside the copied hierarchy calls the copy, as persistent listeners do.
+            Delegate d = v as Delegate;
+            if (d != null && d.Target is Object && map.ContainsKey((Object)d.Target) && d.GetInvocationList().Length == 1)
+                return Delegate.CreateDelegate(d.GetType(), map[(Object)d.Target], d.Method);
             if (v == null || v is string || v is Delegate || v.GetType().IsValueType) return v;
             Object o = v as Object;
             if (!ReferenceEquals(o, null)) { Object m; return map.TryGetValue(o, out m) ? m : o; }
