@@ -8,15 +8,6 @@ public class Job02_Menu : SceneTest
     GameObject cam, modes, levels, shop, shopMain, shopBtn, shopMenuBtn;
     Arcade arcade;
 
-    static GameObject Off(string name, Transform parent, params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null) go.transform.SetParent(parent, false);
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
-
     void BuildMenu()
     {
         cam = Make("Main Camera", typeof(Camera));

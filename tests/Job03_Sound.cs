@@ -6,15 +6,6 @@ using Xunit;
 
 public class Job03_Sound : SceneTest
 {
-    static GameObject Off(string name, Transform parent, params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null) go.transform.SetParent(parent, false);
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
-
     static AudioClip Clip(string name) { return AudioClip.Create(name, 44100 * 60, 2, 44100, false); }
 
     AudioSource music;

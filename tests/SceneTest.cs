@@ -26,6 +26,16 @@ public abstract class SceneTest
         }
     }
 
+    // An inactive object with the given components, woken once the test activates it.
+    protected static GameObject Off(string name, Transform parent, params Type[] components)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        if (parent != null) go.transform.SetParent(parent, false);
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+
     // An object of the scene with the given components, as the scene file would hold it.
     protected static GameObject Make(string name, params Type[] components)
     {
