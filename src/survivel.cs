@@ -71,8 +71,8 @@ public class survivel : MonoBehaviour {
             
             // The new opponent's health stacks on the old value: starting at 0.5, after two kills
             // it is 0.5 + 0.5 + 1.0 = 2.0.
-            player2.GetComponent<Stats>().hpPoint = player2.GetComponent<Stats>().hp + BotForse;
-            player2.GetComponent<Stats>().hp = player2.GetComponent<Stats>().hp + BotForse;
+            player2.GetComponent<Stats>().hpPoint = player2.GetComponent<Stats>().hpPoint + BotForse;
+            player2.GetComponent<Stats>().hp = player2.GetComponent<Stats>().hpPoint;
             
             player1.GetComponent<Stats>().breast = false;
             

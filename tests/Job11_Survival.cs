@@ -51,14 +51,14 @@ public class Job11_Survival : SceneTest
         Assert.Equal(2f, Mathf.Abs(second.transform.position.x - 1f), 4);
         Assert.Equal(50, s.many);
         Assert.Equal(1.1f, s1.hp, 4);
-        Assert.True(s2.hp > 0.3f && s2.hp <= 0.5f && !s2.dai);
+        Assert.True(s2.hp == 1f && s2.hpPoint == 1f && !s2.dai);
         bot.udar(1);
         Host.Frame();
         Assert.Equal(0.95f, s1.hp, 4);
 
         StrikeUntil(hero, () => s.Level == 2);
         Assert.Equal(150, s.many);
-        Assert.True(s2.hp > 0.8f);
+        Assert.Equal(2f, s2.hp, 4);
         StrikeUntil(bot, () => s1.dai);
         Host.Frames(3);
         Assert.Equal(150, PlayerPrefs.GetInt("many"));
