@@ -13,17 +13,14 @@ namespace UnityEngine.Events
         readonly List<Delegate> calls = new List<Delegate>();
 
         internal void AddCall(Delegate call) { calls.Add(call); }
-        internal void RemoveCall(Delegate call) { calls.RemoveAll(c => c.Equals(call)); }
-        // A snapshot, so listeners added or removed while invoking take effect on the next Invoke.
+        // A snapshot, so listeners added while invoking take effect on the next Invoke.
         internal Delegate[] Calls() { return calls.ToArray(); }
-        public void RemoveAllListeners() { calls.Clear(); }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke() { foreach (Delegate d in Calls()) ((UnityAction)d)(); }
     }
 
@@ -31,7 +28,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0) { foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0); }
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         public float GetFloat(string name) { return Get(name); }
         // A trigger stays set (GetBool reads true) until it is reset.
         public void SetTrigger(string name) { parameters[name] = 1f; }
-        public void ResetTrigger(string name) { parameters[name] = 0f; }
     }
 
     public static class PlayerPrefs
@@ -39,13 +38,10 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static int GetInt(string key) { return Get(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         public static float GetFloat(string key) { return Get(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void Save() { }

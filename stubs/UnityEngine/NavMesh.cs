@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal Vector3[] points = new Vector3[0];
         public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
-        public Vector3[] corners { get { return (Vector3[])points.Clone(); } }
     }
 
     // Walks its object toward destination at speed each frame while enabled, not stopped and

@@ -44,22 +44,18 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        protected int w, h;
         protected Texture() { }
-        public int width { get { return w; } }
-        public int height { get { return h; } }
     }
 
     public sealed class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { w = width; h = height; name = ""; }
+        public Texture2D(int width, int height) { name = ""; }
     }
 
     public sealed class WebCamTexture : Texture
     {
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public sealed class Sprite : Object
@@ -111,7 +107,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
     }
 
