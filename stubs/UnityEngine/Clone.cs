@@ -18,7 +18,6 @@ namespace UnityEngine
             if (source == null)
             {
                 Object copy = original.Copy();
-                copy.destroyed = false;
                 copy.name = original.name + "(Clone)";
                 return copy;
             }

@@ -191,18 +191,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Trim('/').Split('/');
-                foreach (GameObject go in Host.SceneObjects())
-                {
-                    if (go.transform.parent != null || go.name != parts[0] || !go.activeInHierarchy) continue;
-                    Transform t = go.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
-                    if (parts.Length == 1) return go;
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
             foreach (GameObject go in Host.SceneObjects()) if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
@@ -257,20 +245,17 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-
     public sealed class Coroutine : YieldInstruction
     {
-        internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal string methodName;
         internal float resumeAt;
         internal int resumeFrame;
         internal Coroutine waitingFor;
         internal bool done;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+        internal Coroutine(IEnumerator routine) { stack.Push(routine); }
 
-        // Runs the routine until its next wait; false once it has ended.
+        // Runs the routine (and the routines it yields) until its next wait; done once it has ended.
         internal void Step()
         {
             while (!done && stack.Count > 0)
@@ -296,37 +281,32 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal readonly List<KeyValuePair<string, float[]>> invokes = new List<KeyValuePair<string, float[]>>();
+        internal readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine c = new Coroutine(this, routine);
+            Coroutine c = new Coroutine(routine);
             coroutines.Add(c);
             c.Step();
             if (c.done) coroutines.Remove(c);
             return c;
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = Lifecycle.Find(GetType(), methodName, value);
-            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value });
-            Coroutine c = StartCoroutine(routine);
-            c.methodName = methodName;
-            return c;
+            return StartCoroutine((IEnumerator)Lifecycle.Find(GetType(), methodName, null).Invoke(this, null));
         }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 
-        public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float[]>(methodName, new float[] { Time.time + time, -1f })); }
+        public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
         public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
 
         internal void RunInvokes()
         {
-            foreach (KeyValuePair<string, float[]> i in invokes.ToArray())
+            foreach (KeyValuePair<string, float> i in invokes.ToArray())
             {
-                if (destroyed || !invokes.Contains(i) || Time.time < i.Value[0]) continue;
-                if (i.Value[1] > 0f) i.Value[0] += i.Value[1]; else invokes.Remove(i);
+                if (destroyed || !invokes.Contains(i) || Time.time < i.Value) continue;
+                invokes.Remove(i);
                 Lifecycle.Call(this, i.Key);
             }
         }
