@@ -18,7 +18,7 @@ static class Program
 
     static void Main()
     {
-        Host.SetLevels("Menu", "Loading", "Arcade", "Survival", "Online", "bonus", "Story");
+        Host.SetLevels("Menu", "Loading", "Game", "Survival", "Online", "bonus", "Story");
         Host.BuildLevel = name => Console.WriteLine("level loaded: " + name + " (index " + Application.loadedLevel + ")");
 
         GameObject cam = Make("Main Camera", null, typeof(Camera));

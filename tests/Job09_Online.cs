@@ -5,6 +5,7 @@ using Xunit;
 public class Job09_Online : SceneTest
 {
     GameObject p1, p2, dis;
+    upravlenie u;
     int builds;
 
     static T Ui<T>(string name) where T : Component { return Make(name, typeof(T)).GetComponent<T>(); }
@@ -28,6 +29,10 @@ public class Job09_Online : SceneTest
         s.player1 = p1; s.player2 = p2; s.lol = fighter; s.DisPanal = dis;
         NetController net = Ui<NetController>("Net");
         net.Server = s.gameObject; net.sel = Ui<selected>("Sel");
+        u = Make("Control", typeof(NetworkView), typeof(upravlenie)).GetComponent<upravlenie>();
+        u.Player1 = p1; u.Player2 = p2; u.UprMove = 2;
+        u.P1Upr = Make("Pad1"); u.P1Upr.SetActive(false);
+        u.P2Upr = Make("Pad2"); u.P2Upr.SetActive(false);
     }
 
     [Fact]
@@ -80,13 +85,7 @@ public class Job09_Online : SceneTest
         Assert.Same(p1.transform, p1.GetComponent<Adder>().cloneChar.transform.parent);
         Assert.Same(p2.transform, p2.GetComponent<Adder>().cloneChar.transform.parent);
 
-        // The pads join once both fighters stand (in Unity the earlier frames only log errors).
-        GameObject ctrl = new GameObject("Control", typeof(NetworkView));
-        upravlenie u = ctrl.AddComponent<upravlenie>();
-        u.Player1 = p1; u.Player2 = p2; u.UprMove = 2;
-        u.P1Upr = Make("Pad1"); u.P1Upr.SetActive(false);
-        u.P2Upr = Make("Pad2"); u.P2Upr.SetActive(false);
-        Host.Frame();
+        // The pad's first frame reads the fighter before Server.Start adds it: logged, and the fight goes on.
         Assert.True(u.P1Upr.activeSelf && !u.P2Upr.activeSelf);
         Assert.Equal(2, p1.GetComponent<comboController>().UprMove);
         u.P1hand1();

@@ -37,7 +37,7 @@ public class Job12_LeftRightBonus : SceneTest
     [Fact]
     public void RightStrikesKillAndRefillWrongOnesCostUntilTheLossBanksTheScoreOnce()
     {
-        Host.SetLevels("Menu", "Loading", "Arcade", "Survival", "Online", "bonus", "Story");
+        Host.SetLevels("Menu", "Loading", "Game", "Survival", "Online", "bonus", "Story");
         Host.BuildLevel = n => { if (n == "bonus") Build(); };
         Build();
         Host.Frame();

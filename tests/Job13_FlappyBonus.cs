@@ -35,7 +35,7 @@ public class Job13_FlappyBonus : SceneTest
     [Fact]
     public void RunnerJumpsCollectsCoinsPassesSegmentsAndTheCrashBanksTheScore()
     {
-        Host.SetLevels("Menu", "Loading", "Arcade", "Survival", "Online", "bonus", "Story");
+        Host.SetLevels("Menu", "Loading", "Game", "Survival", "Online", "bonus", "Story");
         Build();
         Button jump = C<Button>("Jump"), next = C<Button>("Next");
         jump.onClick.AddListener(runner.jumo); next.onClick.AddListener(runner.Next);

@@ -255,13 +255,16 @@ namespace UnityEngine
 
         internal Coroutine(IEnumerator routine) { stack.Push(routine); }
 
-        // Runs the routine (and the routines it yields) until its next wait; done once it has ended.
+        // Runs the routine (and the routines it yields) until its next wait; done once it has ended or thrown.
         internal void Step()
         {
             while (!done && stack.Count > 0)
             {
                 IEnumerator top = stack.Peek();
-                if (!top.MoveNext()) { stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogError(e); break; }
+                if (!more) { stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
                 resumeAt = y is WaitForSeconds ? Time.time + ((WaitForSeconds)y).seconds : 0f;
@@ -351,11 +354,16 @@ namespace UnityEngine
         {
             MethodInfo m = Find(c.GetType(), name, arg);
             if (m == null) return false;
-            object result;
-            try { result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            object result = Lifecycle.Invoke(m, c, m.GetParameters().Length == 0 ? null : new object[] { arg });
             if (result is IEnumerator && c is MonoBehaviour) ((MonoBehaviour)c).StartCoroutine((IEnumerator)result);
             return true;
+        }
+
+        // Calls a script's method; what it throws is logged and ends only this call, as in Unity.
+        internal static object Invoke(MethodInfo m, object target, object[] args)
+        {
+            try { return m.Invoke(target, args); }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); return null; }
         }
 
         internal static bool Runs(Component c)

@@ -127,8 +127,7 @@ namespace UnityEngine
                     {
                         if (m.Name != name || !m.IsDefined(typeof(UnityEngine.RPC), true) || m.GetParameters().Length != args.Length) continue;
                         found = true;
-                        try { m.Invoke(mb, args); }
-                        catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                        Lifecycle.Invoke(m, mb, args);
                     }
             if (!found)
                 Debug.LogError("RPC call failed because the function '" + name + "' does not exist in any script attached to'" + gameObject.name + "'");
