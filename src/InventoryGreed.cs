@@ -57,8 +57,8 @@ public class InventoryGreed : MonoBehaviour
         if (character.inventory.money >= invent[nItem.id].price)
         {
             Inventory_item inven = null;
-            // The first player slot with id 777 receives the item. If none is empty, we return
-            // before any money is taken.
+            // The first player slot with id 777 receives the item. If none is empty, the full sign
+            // is raised and we return before any money is taken.
             for (int i = 0; i < playerItems.Length; i++)
             {
                 if (playerItems[i].id == 777)
@@ -68,7 +68,10 @@ public class InventoryGreed : MonoBehaviour
                 }
             }
             if (inven == null)
+            {
+                InventoryMaster.fuul = true;
                 return;
+            }
             character.AddMoney(-invent[nItem.id].price);
             inven.gameObject.GetComponent<Image>().color = Color.white;
             inven.gameObject.GetComponent<Image>().sprite = nItem.gameObject.GetComponent<Image>().sprite;
@@ -110,6 +113,9 @@ public class InventoryGreed : MonoBehaviour
                     }
                     character.inventEffect();
                 }
+            if (!draget.inevent && selected.inevent && character.inventory.money >= invent[draget.id].price
+                && System.Array.TrueForAll(playerItems, p => p.id != 777))
+                InventoryMaster.fuul = true;
             if (draget.inevent && !selected.inevent)
             {
                 // Integer division, so a price of 25 refunds 12.

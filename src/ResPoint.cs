@@ -26,6 +26,12 @@ public class ResPoint : MonoBehaviour
         if (mobs != mobCount)
         {
             timer -= Time.deltaTime;
+            if (timer <= 0)
+            {
+                Instantiate(mob, points[Random.Range(0, points.Length)].transform.position, mob.transform.rotation);
+                mobs++;
+                timer = respCoolDown;
+            }
         }
 
     }

@@ -8,6 +8,11 @@ public class shope : MonoBehaviour
 {
     public Text manyText;
 
+    void Start()
+    {
+        if (manyText) ShowMany();
+    }
+
     public void AddMany(int count)
     {
         PlayerPrefs.SetInt("many", PlayerPrefs.GetInt("many") + count);

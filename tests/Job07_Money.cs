@@ -20,6 +20,7 @@ public class Job07_Money : SceneTest
     [Fact]
     public void StorePriceShownUnpaidAddsNothingPaidAddsPackMoney()
     {
+        PlayerPrefs.SetInt("many", 120);
         Build();
         GameObject panel = Make("InAppPanel");
         panel.SetActive(false);
@@ -36,12 +37,13 @@ public class Job07_Money : SceneTest
         panel.SetActive(true);
         Host.Frame();
         Assert.Equal("$1.99", b.Prise.text);
+        Assert.Equal("120", shop.manyText.text);
         pack.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(0, shop.getMany());
+        Assert.Equal(120, shop.getMany());
         Reign.InAppPurchaseManager.TestPayNextPurchase();
         pack.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(1000, shop.getMany());
-        Assert.Equal("1000", shop.manyText.text);
+        Assert.Equal(1120, shop.getMany());
+        Assert.Equal("1120", shop.manyText.text);
         close.onClick.Invoke();
         Assert.False(panel.activeSelf);
     }

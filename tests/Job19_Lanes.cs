@@ -78,7 +78,13 @@ public class Job19_Lanes : SceneTest
     {
         DataBase.wave = 5;
         ArenaController ac = Arena(60, (false, 0));
+        ResPoint rp = Make("camp").AddComponent<ResPoint>();
+        rp.mob = Host.Prefab("wolf"); rp.mobCount = 3; rp.respCoolDown = 2;
+        GameObject spot = Make("spot");
+        spot.transform.position = new Vector3(9, 0, 9);
+        spot.transform.parent = rp.transform;
         Host.Run(1.1f);
+        Assert.Equal(1, rp.mobs);
         Creep c = Object.FindObjectOfType<Creep>();
         Assert.Equal(new[] { point, map.gTowerLine_1[0] }, c.wayPoints);
         Assert.True(ac.level >= 5 && ac.level == PlayerPrefs.GetInt("wavecount"));
@@ -106,6 +112,9 @@ public class Job19_Lanes : SceneTest
         Assert.InRange(hero.levelStat.xp, 50, 100);
         Assert.Equal(1, hero.matchStatistic.MobsKill);
         Assert.Equal(new[] { hero.gameObject }, killers);
+        Transform[] wolves = System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "wolf(Clone)");
+        Assert.Equal(3, wolves.Length);
+        Assert.Equal(spot.transform.position, wolves[2].position);
     }
 
     [Fact]

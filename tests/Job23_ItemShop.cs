@@ -115,6 +115,7 @@ public class Job23_ItemShop : SceneTest
         Assert.Equal(new[] { 0, 777, 777 }, Ids());
         hero.AddMoney(100);
         DragDrop(cells[1], slots[0]);
+        Assert.False(InventoryMaster.fuul);
         cells[1].ShowPreview();
         for (int i = 0; i < 3; i++) greed.BuyButton();
         Assert.Equal(70, hero.inventory.money);
@@ -122,17 +123,24 @@ public class Job23_ItemShop : SceneTest
     }
 
     [Fact]
-    public void MasterNumbersItemsAndShowsTheFullSignOnce()
+    public void MasterNumbersItemsAndShowsTheFullSignWhenABuyFindsNoFreeSlot()
     {
-        Shop(0);
+        Shop(100);
         InventoryMaster m = Make("master", typeof(InventoryMaster)).GetComponent<InventoryMaster>();
         m.Inventories = new[] { sword.gameObject, armor.gameObject };
         m.ind = Make("full");
         m.ind.SetActive(false);
         Host.Frame();
         Assert.Equal(1, armor.ID);
-        InventoryMaster.fuul = true;
+        foreach (Inventory_item s in slots) s.id = 0;
+        DragDrop(cells[1], slots[0]);
         Host.Frame();
         Assert.True(m.ind.activeSelf && !InventoryMaster.fuul);
+        m.ind.SetActive(false);
+        cells[1].ShowPreview();
+        greed.BuyButton();
+        Host.Frame();
+        Assert.True(m.ind.activeSelf);
+        Assert.Equal(new[] { 0, 0, 0, 100 }, new[] { slots[0].id, slots[1].id, slots[2].id, hero.inventory.money });
     }
 }
