@@ -67,7 +67,7 @@ public class Character_AbilityButton : MonoBehaviour {
 					useAbility (AbilityId);
 					// Cooldown is read from the ability's current level entry, so it changes as
 					// the ability levels.
-					CoolDown (charAbility.setup[charAbility.level].coolDown);
+					CoolDown (charAbility.setup[Mathf.Min (charAbility.level, charAbility.setup.Length - 1)].coolDown);
 				}
 			}
 			// Lights the pip for the current level; level 0 has no pip.
@@ -132,7 +132,7 @@ public class Character_AbilityButton : MonoBehaviour {
 	/// </summary>
 	void EndUpping(int id){
 		level = charAbility.level;
-		needLevel = (int)charAbility.setup [charAbility.level].levelPerCharLevel;
+		needLevel = (int)charAbility.setup [Mathf.Min (charAbility.level, charAbility.setup.Length - 1)].levelPerCharLevel;
 		if (level == 0) {
 			GetComponent<Button> ().interactable = false;
 		} else if (time > 0) {

@@ -94,9 +94,8 @@ public class Character_Stat : MonoBehaviour {
 				level = i + 1;
 			}
 		}
-		// The bar shows progress within the current level; level must be at least 1 here, or index
-		// level-1 is out of range.
-		if (xpBar&&levelStat.xpToNextLevel.Length>level) {
+		// The bar shows progress within the current level; below level 1 it is left as it is.
+		if (xpBar&&levelStat.xpToNextLevel.Length>level&&level>0) {
 			xpBar.maxValue = levelStat.xpToNextLevel [level] - levelStat.xpToNextLevel [level - 1];
 			xpBar.value = levelStat.xp - levelStat.xpToNextLevel [level - 1];
 		}
@@ -202,7 +201,6 @@ public class Character_Stat : MonoBehaviour {
 		st.agility_clear += levelStat.agility_lvl;
 		st.regen_clear += levelStat.regen_lvl;
 		st.damage_clear += levelStat.damage_lvl;
-		st.hp_clear += levelStat.hp_lvl;
 		// Attack interval falls as agility rises, e.g. agility 50 gives 2.
 		st.attackSpeed_clear = 100 / st.agility;
 

@@ -134,8 +134,7 @@ public class Character_StateEvants : MonoBehaviour
     }
     /// <summary>
     /// Drops destroyed entries and Character_Stat holders beyond range plus trigger radius plus 2.
-    /// RemoveAt without stepping the index back skips the element that slides into the removed
-    /// slot.
+    /// The index steps back after each RemoveAt, so the element that slides in is checked too.
     /// </summary>
     private void ClearList()
     {
@@ -143,10 +142,10 @@ public class Character_StateEvants : MonoBehaviour
         {
             if (persons[a] == null || !persons[a])
             {
-                persons.RemoveAt(a);
+                persons.RemoveAt(a--);
             }else if (persons[a].GetComponent<Character_Stat>() && Vector3.Distance(transform.position, persons[a].transform.position) > stat.st.range + GetComponent<SphereCollider>().radius + 2)
             {
-                persons.RemoveAt(a);
+                persons.RemoveAt(a--);
             }
         }
     }

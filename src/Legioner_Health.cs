@@ -64,7 +64,7 @@ public class Legioner_Health : MonoBehaviour
         {
             // The level can rise only when the hero's level reaches CharLevelPerLevel[level]; a
             // level of 0 is read here as the first step.
-            if (level - 1 < CharLevelPerLevel.Length)
+            if (level < CharLevelPerLevel.Length)
             {
                 if (CharLevelPerLevel[level] <= GetComponent<Character_Stat>().level)
                 {
@@ -72,7 +72,7 @@ public class Legioner_Health : MonoBehaviour
                     GetComponent<Character_Stat>().abilityPoint--;
                     GetComponent<Character_Stat>().CheckAbility();
                     GetComponent<Legioner_ability>().ca.buttons[2].GetComponent<Character_AbilityButton>().level = level;
-                    GetComponent<Legioner_ability>().ca.buttons[2].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                    GetComponent<Legioner_ability>().ca.buttons[2].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
                 }
             }
             else
@@ -81,7 +81,7 @@ public class Legioner_Health : MonoBehaviour
                 // level and requirement.
                 GetComponent<Character_Stat>().CheckAbility();
                 GetComponent<Legioner_ability>().ca.buttons[2].GetComponent<Character_AbilityButton>().level = level;
-                GetComponent<Legioner_ability>().ca.buttons[2].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                GetComponent<Legioner_ability>().ca.buttons[2].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
             }
         }
     }

@@ -49,9 +49,10 @@ public class Legioner_Rock : MonoBehaviour
     {
         GetComponent<Legioner_ability>().UnDisableAllButtons();
 
-        // The bonus is added and later subtracted using the level at each moment. A level-up
-        // during the wait removes a different amount than was added.
-        GetComponent<Character_Stat>().st.damage_clear += setup.damagePerLevel[level - 1];
+        // The bonus is taken at the start, so the same amount is subtracted after the wait even
+        // when the ability levels up meanwhile.
+        float bonus = setup.damagePerLevel[level - 1];
+        GetComponent<Character_Stat>().st.damage_clear += bonus;
         
         GetComponent<Character_Stat>().inventEffect();
         GameObject clone = Instantiate(fx.particleStart);        
@@ -63,7 +64,7 @@ public class Legioner_Rock : MonoBehaviour
         GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().CoolDown(setup.cooldownPerLevel[level - 1]);                
         // rangePerLevel is used here as the boost duration in seconds.
         yield return new WaitForSeconds(setup.rangePerLevel[level - 1]);
-        GetComponent<Character_Stat>().st.damage_clear -= setup.damagePerLevel[level - 1];
+        GetComponent<Character_Stat>().st.damage_clear -= bonus;
         GetComponent<Character_Stat>().inventEffect();
         
         Destroy(clone);
@@ -74,7 +75,7 @@ public class Legioner_Rock : MonoBehaviour
     {
         if (id == 3)
         {
-            if (level - 1 < CharLevelPerLevel.Length)
+            if (level < CharLevelPerLevel.Length)
             {
                 if (CharLevelPerLevel[level] <= GetComponent<Character_Stat>().level)
                 {
@@ -82,14 +83,14 @@ public class Legioner_Rock : MonoBehaviour
                     GetComponent<Character_Stat>().abilityPoint--;
                     GetComponent<Character_Stat>().CheckAbility();
                     GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().level = level;
-                    GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                    GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
                 }
             }
             else
             {
                 GetComponent<Character_Stat>().CheckAbility();
                 GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().level = level;
-                GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                GetComponent<Legioner_ability>().ca.buttons[3].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
             }
         }
     }

@@ -75,17 +75,17 @@ public class Legioner_ability : MonoBehaviour
                     }
                 }
             }
-            if (used)
+            if (used && mainTarget)
             {
                 if(level > 3)
                 {
                     level = 3;
                 }
-                // The range is measured to mainTarget, but damage goes to the last raycast hit.
-                // Both are the same object only when the tap hit the target.
+                // The strike waits until mainTarget is in range, then hits it; a tap on empty
+                // ground keeps it armed, and a target that is gone waits for a new tap.
                 if (Vector3.Distance(transform.position, mainTarget.transform.position) <= setup.rangePerLevel[level - 1])
                 {
-                    ApplayDamage(hit.collider.gameObject, setup.damagePerLevel[level - 1]);
+                    ApplayDamage(mainTarget, setup.damagePerLevel[level - 1]);
                 }
                 
             }           
@@ -183,9 +183,7 @@ public class Legioner_ability : MonoBehaviour
             }
             yield return new WaitForSeconds(0.03f);
         }
-        // Destroy receives the LineRenderer component, so the "line" GameObject itself stays in
-        // the scene.
-        Destroy(line);
+        Destroy(line.gameObject);
     }
     /// <summary>
     /// Greys every interactable ability button and leaves button j white to show which ability is
@@ -220,7 +218,7 @@ public class Legioner_ability : MonoBehaviour
     {
         if (id == 0)
         {
-            if (level - 1 < CharLevelPerLevel.Length)
+            if (level < CharLevelPerLevel.Length)
             {
                 if (CharLevelPerLevel[level] <= GetComponent<Character_Stat>().level)
                 {
@@ -228,14 +226,14 @@ public class Legioner_ability : MonoBehaviour
                     GetComponent<Character_Stat>().abilityPoint--;
                     GetComponent<Character_Stat>().CheckAbility();
                     GetComponent<Legioner_ability>().ca.buttons[0].GetComponent<Character_AbilityButton>().level = level;
-                    GetComponent<Legioner_ability>().ca.buttons[0].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                    GetComponent<Legioner_ability>().ca.buttons[0].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
                 }
             }
             else
             {
                 GetComponent<Character_Stat>().CheckAbility();
                 GetComponent<Legioner_ability>().ca.buttons[0].GetComponent<Character_AbilityButton>().level = level;
-                GetComponent<Legioner_ability>().ca.buttons[0].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                GetComponent<Legioner_ability>().ca.buttons[0].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
             }
         }
     }

@@ -95,11 +95,15 @@ public class Legioner_abilityboom : MonoBehaviour {
     }
     IEnumerator ApplayDamage()
     {
-        // Damage is read at hit time, so a level-up during the 0.1 s steps changes the later hits.
+        // Damage is read at hit time, so a level-up during the 0.1 s steps changes the later hits;
+        // an enemy gone before its turn is skipped.
         for (int i = 0; i < mobs.Count; i++)
         {
-            StartCoroutine(Anim(mobs[i]));
-            Hitter.Hit(mobs[i], gameObject, setup.damagePerLevel[level-1]);
+            if (mobs[i])
+            {
+                StartCoroutine(Anim(mobs[i]));
+                Hitter.Hit(mobs[i], gameObject, setup.damagePerLevel[level-1]);
+            }
             yield return new WaitForSeconds(.1f);
         }
     }
@@ -160,7 +164,7 @@ public class Legioner_abilityboom : MonoBehaviour {
     {
         if (id == 1)
         {
-            if (level-1 < CharLevelPerLevel.Length)
+            if (level < CharLevelPerLevel.Length)
             {
                 // CharLevelPerLevel[level] holds the character level needed to go from level to
                 // level+1.
@@ -172,14 +176,14 @@ public class Legioner_abilityboom : MonoBehaviour {
 
                     GetComponent<Legioner_ability>().ca.buttons[1].GetComponent<Character_AbilityButton>().level = level;
                     // The button is told the requirement for the next level, read at the new
-                    // index.
-                    GetComponent<Legioner_ability>().ca.buttons[1].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+                    // index; at the last level it keeps the last requirement.
+                    GetComponent<Legioner_ability>().ca.buttons[1].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
                 }
             }
 			else {
 				GetComponent<Character_Stat>().CheckAbility();
 				GetComponent<Legioner_ability>().ca.buttons[1].GetComponent<Character_AbilityButton>().level = level;
-				GetComponent<Legioner_ability>().ca.buttons[1].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[level];
+				GetComponent<Legioner_ability>().ca.buttons[1].GetComponent<Character_AbilityButton>().needLevel = CharLevelPerLevel[Mathf.Min(level, CharLevelPerLevel.Length - 1)];
 			}
         }
     }

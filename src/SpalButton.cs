@@ -16,10 +16,9 @@ public class SpalButton : MonoBehaviour {
         float t = 0;
         while(true)
         {
-            // Each step waits at least one frame, so at 60 fps the cooldown lasts longer than time
-            // seconds.
-            yield return new WaitForSeconds(0.01f);
-            t += 0.01f;
+            // Each step is one frame and counts that frame's time.
+            yield return null;
+            t += Time.deltaTime;
             losttime = time - t;
             // Fill drops from 1 to 0; e.g. time 2 and t 0.5 give 0.75.
             fill.fillAmount = 1 - 1.0f / time * t;

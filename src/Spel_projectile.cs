@@ -60,7 +60,8 @@ public class Spel_projectile : MonoBehaviour {
 		if (soundFx) {
 			// The sound plays on a separate object so it keeps playing after the projectile is
 			// destroyed.
-			GameObject go = Instantiate (new GameObject(),transform.position,transform.rotation) as GameObject;
+			GameObject go = new GameObject ();
+			go.transform.position = transform.position;
 			go.AddComponent<AudioSource>();
 			go.GetComponent<AudioSource>().PlayOneShot(soundFx);
 			go.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;

@@ -44,6 +44,9 @@ public class Spel_stan : MonoBehaviour {
         }
     }
 	public void Use(){
+		// A new stun replaces a running one: its timer and effect end here.
+		StopAllCoroutines ();
+		Destroy (clone);
 		StartCoroutine (CoolDown ());
 		if (GetComponent<Character_StateEvants>()) {
 			GetComponent<Character_StateEvants>().Stop();

@@ -48,7 +48,7 @@ public class Job15_HeroProgress : SceneTest
         p.animator.GetComponent<Character_AnimEvents>().attacetd = e.gameObject;
         p.animator.SendMessage("Attack", Clip());
         Assert.True(e.death);
-        Assert.Equal((int)(120 * 0.3f + 10), p.levelStat.xp);
+        Assert.Equal((int)(110 * 0.3f + 10), p.levelStat.xp);
         Assert.Equal(1 * 1 + 20, p.inventory.money);
         Assert.Equal("+21", label.GetComponent<Text>().text);
         Assert.Equal(80, e.inventory.money);
@@ -77,8 +77,11 @@ public class Job15_HeroProgress : SceneTest
         Character_ShowStat show = Ui<Character_ShowStat>("statPanel");
         show.player = p;
         show.text = new[] { Ui<Text>("d"), Ui<Text>("a"), Ui<Text>("r"), Ui<Text>("m") };
-        p.gameObject.SetActive(true);
+        Character_Stat fresh = Hero("fresh", true, Vector3.zero); // below its first threshold, level 0
+        fresh.xpBar = Ui<Slider>("freshXp"); fresh.levelStat.xpToNextLevel = new[] { 50 };
+        p.gameObject.SetActive(true); fresh.gameObject.SetActive(true);
         Host.Frame();
+        Assert.Equal(10, fresh.GetComponent<NavMeshAgent>().speed);
         Assert.Equal("12", show.text[0].text);
 
         p.AddXp(99);
@@ -86,7 +89,7 @@ public class Job15_HeroProgress : SceneTest
         p.AddXp(161);
         Assert.Equal(3, p.level);
         Assert.Equal(3, p.abilityPoint);
-        Assert.Equal(100 + 3 * 2 * 10, p.st.maxhp);
+        Assert.Equal(100 + 3 * 10, p.st.maxhp);
         Assert.Equal(16, p.st.damage);
         Assert.Equal(250, p.xpBar.maxValue);
         Assert.Equal(10, p.xpBar.value);
@@ -115,13 +118,13 @@ public class Job15_HeroProgress : SceneTest
         Host.Run(0.6f);
         Assert.Equal(42.5f, p.st.hp);
         Host.Run(0.5f);
-        Assert.Equal("45 / 120", clone.txt.text);
-        Assert.Equal("45 / 120", hpText.text);
+        Assert.Equal("45 / 110", clone.txt.text);
+        Assert.Equal("45 / 110", hpText.text);
         Assert.Equal(new Vector3(0, 7, 0), clone.transform.position);
         p.megaReen = true;
         Host.Run(0.5f);
         Assert.Equal(65, p.st.hp);
         Host.Run(2f);
-        Assert.Equal(120, p.st.hp);
+        Assert.Equal(110, p.st.hp);
     }
 }

@@ -146,6 +146,7 @@ public class Job17_Legioner : SceneTest
         Click(0);
         Tap(10, 0);
         Assert.Equal(100f, e1.st.hp);
+        Tap(0, 30); // nothing there: the strike stays armed on red1
         e1.transform.position = new Vector3(5, 0, 0);
         Host.Frame();
         Assert.Equal(70f, e1.st.hp);
@@ -165,5 +166,26 @@ public class Job17_Legioner : SceneTest
         Host.SetTouches();
         Tap(5, 0);
         Assert.Equal(70f, e1.st.hp);
+    }
+
+    [Fact]
+    public void AbilitiesLevelUpToTheirLastLevelAndRockTakesBackWhatItGave()
+    {
+        Scene();
+        Legioner_Rock rock = hero.GetComponent<Legioner_Rock>();
+        rock.CharLevelPerLevel = new[] { 0, 1 };
+        rock.setup = new Legioner_Rock.AbilitySetup { damagePerLevel = new[] { 25f, 40f }, rangePerLevel = new[] { 3f, 3f }, cooldownPerLevel = new[] { 5f, 5f } };
+        hero.GetComponent<Legioner_ability>().CharLevelPerLevel = hero.GetComponent<Legioner_abilityboom>().CharLevelPerLevel = hero.GetComponent<Legioner_Health>().CharLevelPerLevel = new[] { 0 };
+        Character_abilityLevelUpButton plus = Make("levelUp").AddComponent<Character_abilityLevelUpButton>();
+        plus.count = Make("count", typeof(Text)).GetComponent<Text>();
+        Click(3);
+        plus.up(); Click(3); // levels up while the boost runs
+        Assert.Equal(2, rock.level);
+        Host.Run(3.1f);
+        Assert.Equal(10f, hero.st.damage);
+        Click(3);
+        Assert.Equal(50f, hero.st.damage);
+        for (int i = 0; i < 4; i++) { plus.up(); Click(i); } // each is at its last level
+        Assert.Equal(2, rock.level);
     }
 }

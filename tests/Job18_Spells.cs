@@ -71,14 +71,18 @@ public class Job18_Spells : SceneTest
         Assert.Equal(70f, enemy.st.hp);
         Assert.Null(Object.FindObjectOfType<Spel_projectile>());
         Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
+        Host.Run(0.5f);
+        fb.Hit(enemy.gameObject, 0); // stunned again while the first stun runs
+        Host.Run(0.6f);
+        Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
 
-        Host.Run(1.1f);
+        Host.Run(0.5f);
         Assert.True(enemy.GetComponent<NavMeshAgent>().enabled);
         Assert.False(enemy.GetComponent<Spel_stan>().enabled);
         float f = b.GetComponent<UseSpel>().fill.fillAmount;
         Assert.True(f > 0.3f && f < 0.6f, "fill " + f);
         Assert.False(b.interactable);
-        Host.Run(1.9f);
+        Host.Run(1.4f);
         Assert.True(b.interactable);
         Assert.False(fb.gameObject.activeSelf);
     }
@@ -172,7 +176,7 @@ public class Job18_Spells : SceneTest
         Assert.True(b.interactable);
         b.onClick.Invoke();
         Assert.False(b.interactable);
-        Host.Run(2.1f);
+        Host.Run(1.02f);
         Assert.True(b.interactable);
         Assert.Equal(0f, sb.fill.fillAmount, 2);
         sb.gameObject.SetActive(false);
