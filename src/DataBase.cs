@@ -150,8 +150,7 @@ public class DataBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Deletes only the indexed keys; the length key stays, so a later GetIntArray still reports
-    /// the old length.
+    /// Deletes the indexed keys and the length key, so a later GetIntArray reads an empty array.
     /// </summary>
     public static void RemovArray(string name)
     {
@@ -160,5 +159,6 @@ public class DataBase : MonoBehaviour
         {
             PlayerPrefs.DeleteKey(name + i.ToString());
         }
+        PlayerPrefs.DeleteKey(name + "length");
     }
 }

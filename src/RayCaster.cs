@@ -71,8 +71,9 @@ public class RayCaster : MonoBehaviour
             }
         }
         // Holding the button fires every frame, so an item under the cursor is collected once and
-        // then destroyed.
-        if (Input.GetMouseButton(0))
+        // then destroyed. A touch device also reports a touch as the button, so the mouse path
+        // runs only without touches.
+        if (Input.touchCount == 0 && Input.GetMouseButton(0))
         {
 
             Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);

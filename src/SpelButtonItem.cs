@@ -11,8 +11,8 @@ public class SpelButtonItem : MonoBehaviour {
 	}
     public void OpenPanel()
     {
-        // Opens only when the level text has no "0" anywhere; e.g. "10" also keeps it closed.
-        if (!level.text.Contains("0"))
+        // Opens unless the level text is "0" (the skill not learnt yet); "10" opens it.
+        if (level.text != "0")
         {
             Panel.gameObject.SetActive(true);
             Panel.revImage.sprite = GetComponent<Button>().image.sprite;

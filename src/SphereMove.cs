@@ -32,12 +32,12 @@ public class SphereMove : MonoBehaviour
     void FixedUpdate()
     {
         float h = CrossPlatformInputManager.GetAxis("Horizontal");
-        // Grows by 0.5 per physics step; with h at 0 both terms are constant, so the object rests
-        // at _b forward of centre.
-        _angle += 0.5f;
+        // Moves by 0.5 * h per physics step; with h at 0 the angle holds, so the object rests
+        // where it is on the ellipse.
+        _angle += 0.5f * h;
         var newPos = _center
-            + _a * Vector3.left * Mathf.Sin(_angle * h)
-            + _b * Vector3.forward * Mathf.Cos(_angle * h);
+            + _a * Vector3.left * Mathf.Sin(_angle)
+            + _b * Vector3.forward * Mathf.Cos(_angle);
 
 
         // Lerping by deltaTime eases toward the target instead of snapping.

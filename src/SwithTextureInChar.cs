@@ -22,15 +22,15 @@ public class SwithTextureInChar : MonoBehaviour
     public void ShowPansTexture(int id)
     {
         // Renderer.materials returns instanced copies, so the change affects only this object.
-        this.GetComponent<Renderer>().materials[1].SetTexture(0, texArr.textures[id]);
+        this.GetComponent<Renderer>().materials[1].mainTexture = texArr.textures[id];
     }
     public void ShowJacketTexture(int id)
     {
-        this.GetComponent<Renderer>().materials[2].SetTexture(0, texArr.textures[id]);
+        this.GetComponent<Renderer>().materials[2].mainTexture = texArr.textures[id];
     }
 
     public void ShowLableTexture(int id)
     {
-        this.GetComponent<Renderer>().materials[4].SetTexture(0, texArr.Lables[id]);
+        this.GetComponent<Renderer>().materials[4].mainTexture = texArr.Lables[id];
     }
 }

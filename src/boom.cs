@@ -3,6 +3,7 @@ using UnityEngine;
 public class boom : MonoBehaviour
 {
     public GameObject Explos;
+    bool blown;
 
     // Use this for initialization
     void Start ()
@@ -20,8 +21,9 @@ public class boom : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision col)
     {
-        if (col.gameObject.tag.Equals("Player")|| col.gameObject.tag.Equals("emenem"))
+        if (!blown && (col.gameObject.tag.Equals("Player")|| col.gameObject.tag.Equals("emenem")))
         {
+            blown = true;
             // Removal waits 0.6 s, so the explosion push and effect play first.
             Destroy(gameObject, 0.6f);
             GetComponent<Rigidbody>().AddExplosionForce(500, new Vector3(transform.position.x - 0.1f, transform.position.y - 0.1f, transform.position.z - 0.1f), 2f);

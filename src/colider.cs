@@ -31,6 +31,7 @@ public class colider : MonoBehaviour
        
         if (!col.gameObject.tag.Equals("coin"))
         {
+            if (f.dai) return;
 
             Instantiate(boom_main , transform.position, transform.rotation);
             Invoke("lose", 1.2f);

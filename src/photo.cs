@@ -2,10 +2,12 @@ using UnityEngine;
 
 public class Photo : MonoBehaviour {
 
+	WebCamTexture tex;
+
 	// Use this for initialization
 	void Start () 
 	{
-		WebCamTexture tex = new WebCamTexture();
+		tex = new WebCamTexture();
 		Renderer rend = GetComponent<Renderer>();
 		rend.material.mainTexture = tex;
 		tex.Play();
@@ -15,5 +17,12 @@ public class Photo : MonoBehaviour {
 	void Update () 
 	{
 
+	}
+
+	// The camera runs until stopped, so it is stopped when this object goes.
+	void OnDestroy ()
+	{
+		if (tex != null)
+			tex.Stop();
 	}
 }

@@ -92,7 +92,7 @@ public class Job05_SkillSlots : SceneTest
     public void LockedSkillStaysClosedApplyNeedsChoiceAndSkillMovesBetweenSlots()
     {
         Build();
-        Button locked = Item(1, "0"), item = Item(2, "3");
+        Button locked = Item(1, "0"), item = Item(2, "10");
         page.SetActive(true);
         Host.Frame();
         locked.onClick.Invoke();

@@ -61,7 +61,7 @@ public class Job06_ClothingShop : SceneTest
         Host.Frame();
     }
 
-    Texture Worn(Renderer r, int slot) { return r.materials[slot].GetTexture(0); }
+    Texture Worn(Renderer r, int slot) { return r.materials[slot].mainTexture; }
     static GameObject Item(Transform panel, int i) { return panel.GetChild(i).gameObject; }
     static void Click(GameObject item) { item.GetComponent<Button>().onClick.Invoke(); }
 

@@ -157,6 +157,9 @@ public class Job10_ArcadeFight : SceneTest
         tc.GamePanel.GetComponent<Mask>().enabled = false;
         Host.Frame();
 
+        // A touch device reports the first touch as the left button too.
+        Host.SetMouse(Tap(-3).position);
+        Host.SetMouseButton(0, true);
         Host.SetTouches(Tap(-3), Tap(-1), Tap(1), Tap(3));
         Host.Frame();
         Host.SetTouches();

@@ -73,7 +73,9 @@ public class Job13_FlappyBonus : SceneTest
         Host.Frame();
         Assert.True(!seg1 && seg2);
 
-        runner.player.SendMessage("OnCollisionEnter", new Collision(Make("Pipe", typeof(BoxCollider)).GetComponent<Collider>()));
+        var pipe = new Collision(Make("Pipe", typeof(BoxCollider)).GetComponent<Collider>());
+        runner.player.SendMessage("OnCollisionEnter", pipe);
+        runner.player.SendMessage("OnCollisionEnter", pipe);
         Assert.True(GameObject.Find("Crash(Clone)"));
         Assert.True(col.losePanel.text == "15" && new shope().getMany() == 15);
         x = runner.transform.position.x;

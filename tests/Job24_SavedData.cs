@@ -43,6 +43,8 @@ public class Job24_SavedData : SceneTest
         Assert.Equal(new[] { 5, 8 }, DataBase.GetIntArray("ints"));
         DataBase.SetIntArray(new[] { 9 }, "ints");
         Assert.Equal(new[] { 9 }, DataBase.GetIntArray("ints"));
+        DataBase.RemovArray("ints");
+        Assert.Empty(DataBase.GetIntArray("ints"));
 
         Assert.Empty(DataBase.GetStringArray("strs"));
         DataBase.AddValueToStringArray("strs", "a");

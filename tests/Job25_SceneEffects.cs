@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnitySampleAssets.CrossPlatformInput;
 using Xunit;
 
 public class Job25_SceneEffects : SceneTest
@@ -63,8 +64,12 @@ public class Job25_SceneEffects : SceneTest
         var wall = Make("Wall", typeof(BoxCollider), typeof(WFX_Demo_Wall));
         wall.transform.position = new Vector3(0, 0, 10);
         (wall.GetComponent<WFX_Demo_Wall>().demo = C<WFX_Demo>("Demo")).ParticleExample = Host.Prefab("Hit");
+        var orb = C<SphereMove>("Orb").transform;
+        var steer = new CrossPlatformInputManager.VirtualAxis("Horizontal", false);
+        steer.Update(1);
 
         Host.Frame();
+        steer.Update(0);
         Material fm = fog.material;
         Assert.Equal(3f, fm.GetFloat("count"));
         Assert.Equal((Vector4)Vector3.zero, fm.GetVector("positions0"));
@@ -114,5 +119,7 @@ public class Job25_SceneEffects : SceneTest
         Assert.True(!sparks && pooled && !pooled.gameObject.activeSelf && plat.transform.position.y > -0.5f);
         Assert.Equal(2f, fm.GetFloat("count"));
         Assert.Equal((Vector4)hero.transform.position, fm.GetVector("positions1"));
+        // One step steered the orbit to 0.5 rad; released, it rests there.
+        Assert.InRange(orb.position.x, -2.4f, -2.3f);
     }
 }
