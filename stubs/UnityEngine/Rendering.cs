@@ -25,7 +25,6 @@ namespace UnityEngine
         }
 
         T Get<T>(string key) { object v; return properties.TryGetValue(key, out v) && v is T ? (T)v : default(T); }
-        static string Key(int nameID) { return "#" + nameID; }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
@@ -37,9 +36,7 @@ namespace UnityEngine
         public void SetVector(string name, Vector4 value) { properties[name] = value; }
         public Vector4 GetVector(string name) { return Get<Vector4>(name); }
         public void SetTexture(string name, Texture value) { properties[name] = value; }
-        public void SetTexture(int nameID, Texture value) { properties[Key(nameID)] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name); }
-        public Texture GetTexture(int nameID) { return Get<Texture>(Key(nameID)); }
     }
 
     public class Texture : Object
