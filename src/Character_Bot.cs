@@ -161,8 +161,8 @@ public class Character_Bot : MonoBehaviour {
 					ClearList ();
 					persons.Add (col.gameObject);
 					// Players and mobs already targeted are kept, so a new arrival only replaces a
-					// tower target.
-					if (!target.Equals (player) && !target.tag.Equals ("mob")) {
+					// tower target or one that is gone.
+					if (!target || (!target.Equals (player) && !target.tag.Equals ("mob"))) {
 						target = col.gameObject;
 					}
 				}
@@ -245,6 +245,7 @@ public class Character_Bot : MonoBehaviour {
 					StartCoroutine (Attaced ());
 				}
 			} else {
+				attac = false;
 				run ();
 
 			}

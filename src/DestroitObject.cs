@@ -32,10 +32,10 @@ public class DestroitObject : MonoBehaviour {
         }
 
 
+        // hpp keeps the starting hp as the maximum for the text and the reward.
+        hpp = hp;
         if (hpTxt)
         {
-            // hpp keeps the starting hp as the maximum for the text and the reward.
-            hpp = hp;
             hpTxt.text = ((int)hp).ToString() + " / " + ((int)hpp).ToString();
         }
 
@@ -46,6 +46,7 @@ public class DestroitObject : MonoBehaviour {
     }
     public void Hit(float damage,GameObject killer)
     {
+        if (hp <= 0) return;
         hp -= damage;
         kil = killer;
         if (hpTxt)

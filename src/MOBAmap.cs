@@ -67,8 +67,7 @@ public class MOBAmap : MonoBehaviour
     }
     void Update()
     {
-        // This branch runs on every frame after a castle falls, so a new empty camera target and
-        // another Invoke are created each frame until time stops.
+        // This branch runs once when a castle falls; it then disables this component.
         if (!gCastle || !rCastle)
         {
             
@@ -90,7 +89,7 @@ public class MOBAmap : MonoBehaviour
             // The delay lets the panel and camera move show before the game freezes; Invoke still
             // fires because it waits in scaled time before the scale reaches 0.
             Invoke("stop", 1.5f);
-            
+            enabled = false;
         }
     }
     void stop ()

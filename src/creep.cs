@@ -51,9 +51,9 @@ public class Creep : MonoBehaviour {
     void Start()
     {
 
-        // Empty marker so the first real target always differs from lostTarget and a move is
+        // No marker yet, so the first real target always differs from lostTarget and a move is
         // issued.
-        lostTarget = new GameObject();
+        lostTarget = null;
         agent = GetComponent<NavMeshAgent>();
 
         agent.speed = stat.moveSpeed;
@@ -110,6 +110,7 @@ public class Creep : MonoBehaviour {
     }
   public  void Hit(float damage, GameObject Kill)
     {
+        if (stat.hp <= 0) return;
         stat.hp -= damage;
         killer = Kill;
 
@@ -274,6 +275,7 @@ public class Creep : MonoBehaviour {
         {
 	
             if (wayPoints [i]) {
+				Destroy(closetWP);
 				closetWP = wayPoints[i];
 				break;
 			} 
@@ -397,9 +399,11 @@ public class Creep : MonoBehaviour {
 
             if (persons[i] == null || !persons[i]) {
                 persons.RemoveAt(i);
+                i--;
             } else if ((Vector3.Distance (transform.position, persons [i].transform.position) > stat.range + (gameObject.GetComponent<SphereCollider> ().radius + 2))) {
 
                 persons.RemoveAt (i);
+                i--;
             }
         }
     }

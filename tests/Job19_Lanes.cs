@@ -106,6 +106,7 @@ public class Job19_Lanes : SceneTest
         Assert.Equal(map.gTowerLine_1[0].transform.position, c.GetComponent<NavMeshAgent>().destination);
 
         Hitter.Hit(c.gameObject, hero.gameObject, 150);
+        Hitter.Hit(c.gameObject, hero.gameObject, 150);
         Host.Frame();
         Assert.False(c);
         Assert.InRange(hero.inventory.money, 20, 40);

@@ -135,6 +135,10 @@ public class Job20_Bots : SceneTest
         Hitter.Hit(first, bot.gameObject, 1000);
         Host.Frames(2);
         Assert.Same(second, cb.target);
+        Assert.InRange(bot.inventory.money, 40, 50);
+        Host.Run(1.5f);
+        Strike();
+        Assert.Equal(500f, second.GetComponent<DestroitObject>().hp);
         Host.Run(3);
         Assert.True(Vector3.Distance(bot.transform.position, second.transform.position) <= 3);
     }

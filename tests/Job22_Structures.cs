@@ -62,6 +62,9 @@ public class Job22_Structures : SceneTest
         Assert.True(map.winPanel.activeSelf && !map.loosePanel.activeSelf && !map.GamePanel.activeSelf);
         Host.Run(1.6f);
         Assert.Equal(0f, Time.timeScale);
+        GameObject target = map.cam.mapTarget;
+        Host.Frame();
+        Assert.Same(target, map.cam.mapTarget);
         Assert.True(Vector3.Distance(new Vector3(87, 20, 0), cam.position) < 0.1f);
     }
 
