@@ -138,14 +138,14 @@ public class InventoryGreed : MonoBehaviour
             {
                 // Sprite, id and colour move together, so an empty transparent 777 slot can be
                 // swapped like a full one.
-                Sprite sp = draget.invImage.sprite;
-                Color c = draget.invImage.color;
+                Sprite sp = draget.gameObject.GetComponent<Image>().sprite;
+                Color c = draget.gameObject.GetComponent<Image>().color;
                 int val = draget.id;
                 draget.gameObject.GetComponent<Image>().sprite = selected.gameObject.GetComponent<Image>().sprite;
                 draget.id = selected.id;
                 draget.gameObject.GetComponent<Image>().color = selected.gameObject.GetComponent<Image>().color;
 
-                selected.invImage.sprite = sp;
+                selected.gameObject.GetComponent<Image>().sprite = sp;
                 selected.id = val;
                 selected.gameObject.GetComponent<Image>().color = c;
                 character.inventEffect();

@@ -16,6 +16,7 @@ public class SlowMotion : MonoBehaviour
         // b stops repeated slows from halving the speed again while one is already running.
         if (!b)
         {
+            speed = GetComponent<NavMeshAgent>().speed;
             GetComponent<NavMeshAgent>().speed = GetComponent<NavMeshAgent>().speed / 2;
             b = true;
         }

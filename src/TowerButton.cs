@@ -65,11 +65,15 @@ public class TowerButton : MonoBehaviour
     public void Exit()
     {
         Diactivete();
-        // Exit needs Tower set; after a successful Buy, or a Buy with no tower, this throws.
-        Tower.GetComponent<StaticTower>().camera.SetActive(false);
         MainCamera.GetComponent<Camera>().far = 100;
-        // The tower in use before the preview is shown again.
-        Tower.GetComponent<StaticTower>().controller.slectedTower.SetActive(true);
+        // With no Tower (after a successful Buy, or a Buy with no tower) only the far plane is
+        // restored.
+        if (Tower)
+        {
+            Tower.GetComponent<StaticTower>().camera.SetActive(false);
+            // The tower in use before the preview is shown again.
+            Tower.GetComponent<StaticTower>().controller.slectedTower.SetActive(true);
+        }
     }
     public void Diactivete()
     {

@@ -36,7 +36,7 @@ public class TowerController : MonoBehaviour
             pivot.transform.localEulerAngles = new Vector3(0, -angle + 90 + plussAngle, 0);
             if (turet)
             {
-                angle = -Mathf.Atan2(dist.y, dist.z) * 180 / Mathf.PI;
+                angle = -Mathf.Atan2(dist.y, Mathf.Sqrt(dist.x * dist.x + dist.z * dist.z)) * 180 / Mathf.PI;
                 turet.transform.localEulerAngles = new Vector3(angle, 0, 0);
             }
             if (timer <= 0)

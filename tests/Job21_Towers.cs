@@ -64,13 +64,15 @@ public class Job21_Towers : SceneTest
         t0.towerPanel = panel; t0.button = tmpl; t0.TowerUP = new[] { t1.gameObject };
 
         Host.Frame();
+        enemy.st.moveSpeed = 6;
+        enemy.StatCheck();
         t0.SendMessage("OnTriggerStay", enemy.GetComponent<Collider>());
         Host.Run(1);
         Assert.Equal(90f, t0.turet.transform.eulerAngles.y, 2);
         Assert.InRange(enemy.st.hp, 89, 93);
-        Assert.Equal(2f, enemy.GetComponent<NavMeshAgent>().speed);
+        Assert.Equal(3f, enemy.GetComponent<NavMeshAgent>().speed);
         Host.Run(1);
-        Assert.Equal(4f, enemy.GetComponent<NavMeshAgent>().speed);
+        Assert.Equal(6f, enemy.GetComponent<NavMeshAgent>().speed);
 
         spot.SendMessage("OnMouseUp");
         Assert.True(panel.activeSelf && mask.enabled);
@@ -79,6 +81,8 @@ public class Job21_Towers : SceneTest
         Assert.Equal(t1.img, up.GetComponent<Image>().sprite);
         Assert.Equal("50", up.price.text);
         Assert.True(t1.camera.activeSelf && cam.far == 0.1f);
+        buy.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(100, cam.far);
 
         up.Apply();
         Assert.True(t1.gameObject.activeSelf && !t0.gameObject.activeSelf);
@@ -139,6 +143,11 @@ public class Job21_Towers : SceneTest
         Assert.Null(Object.FindObjectOfType<ArrowAnimation>());
         Host.Run(2);
         Assert.Equal(100 - 28.8f, enemy.st.hp, 3);
+        GameObject turet = Child("turet", t.towers[1]);
+        t.towers[1].GetComponent<TowerController>().turet = turet;
+        enemy.transform.position = new Vector3(10, 10, 0);
+        Host.Frame();
+        Assert.Equal(315f, turet.transform.localEulerAngles.x, 2);
 
         t.towers[1].SendMessage("OnTriggerExit", enemy.GetComponent<Collider>());
         Host.Run(12);

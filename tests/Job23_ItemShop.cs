@@ -45,6 +45,7 @@ public class Job23_ItemShop : SceneTest
         {
             slots[i] = Cell("slot", panel.transform);
             slots[i].inevent = true; slots[i].id = 777; slots[i].greed = greed;
+            slots[i].invImage = Make("icon", typeof(Image)).GetComponent<Image>();
             slots[i].GetComponent<Image>().color = new Color(0, 0, 0, 0);
         }
         greed.playerItems = slots;
