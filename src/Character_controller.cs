@@ -60,11 +60,11 @@ public class Character_controller : MonoBehaviour
 
                         if (hit.collider.tag.Equals("map"))
                         {
-                            NavMeshPath p = new NavMeshPath();
-                            bool a = GetComponent<NavMeshAgent>().CalculatePath(hit.point, p);                            
+                            NavMeshPath path = new NavMeshPath();
+                            GetComponent<NavMeshAgent>().CalculatePath(hit.point, path);                            
                             // Only fully reachable points are accepted; partial or invalid paths
                             // leave the current order unchanged.
-                            if (p.status == NavMeshPathStatus.PathComplete)
+                            if (path.status == NavMeshPathStatus.PathComplete)
                             {
                             
                                 // Any move order cancels auto-attack, which ends the attack loop
@@ -99,9 +99,9 @@ public class Character_controller : MonoBehaviour
 
                         if (hit.collider.tag.Equals("map"))
                         {
-                            NavMeshPath p = new NavMeshPath();
-                            bool a = GetComponent<NavMeshAgent>().CalculatePath(hit.point, p);
-                            if (p.status == NavMeshPathStatus.PathComplete)
+                            NavMeshPath path = new NavMeshPath();
+                            GetComponent<NavMeshAgent>().CalculatePath(hit.point, path);
+                            if (path.status == NavMeshPathStatus.PathComplete)
                             {
                                 states.attack = false;
                                 states.move(hit.point);
@@ -134,9 +134,9 @@ public class Character_controller : MonoBehaviour
                         {
                             if (hit.collider.tag.Equals("map"))
                             {
-                                NavMeshPath p = new NavMeshPath();
-                                bool a = GetComponent<NavMeshAgent>().CalculatePath(hit.point, p);
-                                if (p.status == NavMeshPathStatus.PathComplete)
+                                NavMeshPath path = new NavMeshPath();
+                                GetComponent<NavMeshAgent>().CalculatePath(hit.point, path);
+                                if (path.status == NavMeshPathStatus.PathComplete)
                                 {
                                     GameObject curs = Instantiate(cursor, hit.point, cursor.transform.rotation) as GameObject;
                                     curs.GetComponent<SpriteRenderer>().color = Color.green;
@@ -242,10 +242,10 @@ public class Character_controller : MonoBehaviour
             {
                 // Gold is 20 to 40 percent of the creep's max HP; for maxHp 500 that is 100 to
                 // 200. If maxHp is an int, maxHp / 100 truncates first, so 250 gives 40 to 80.
-                int c = (int)Random.Range(hu.GetComponent<Creep>().stat.maxHp / 100 * 20, hu.GetComponent<Creep>().stat.maxHp / 100 * 40f);
+                int gold = (int)Random.Range(hu.GetComponent<Creep>().stat.maxHp / 100 * 20, hu.GetComponent<Creep>().stat.maxHp / 100 * 40f);
                 // Experience is 50 to 100 percent of max HP, for example 250 to 500 for maxHp 500.
                 GetComponent<Character_Stat>().AddXp((int)Random.Range(hu.GetComponent<Creep>().stat.maxHp*0.5f, hu.GetComponent<Creep>().stat.maxHp*1));
-                GetComponent<Character_Stat>().AddMoney(c);
+                GetComponent<Character_Stat>().AddMoney(gold);
                 GetComponent<Character_Stat>().matchStatistic.MobsKill += 1;
                 Instantiate(moneyAddetEffect, hu.transform.position, moneyAddetEffect.transform.rotation);
             }
@@ -255,9 +255,9 @@ public class Character_controller : MonoBehaviour
             if (Vector3.Distance(transform.position, hu.transform.position) <= moneyRange && Hitter.IsGreen(hu) != stat.isGreen)
             {
                 // Casting before dividing by 3 means the share truncates: a roll of 100 gives 33.
-                int c = (int)Random.Range(hu.GetComponent<Creep>().stat.maxHp / 100 * 20, hu.GetComponent<Creep>().stat.maxHp / 100 * 40f) / 3;
+                int gold = (int)Random.Range(hu.GetComponent<Creep>().stat.maxHp / 100 * 20, hu.GetComponent<Creep>().stat.maxHp / 100 * 40f) / 3;
                 GetComponent<Character_Stat>().AddXp((int)Random.Range(hu.GetComponent<Creep>().stat.maxHp * 0.5f, hu.GetComponent<Creep>().stat.maxHp * 1));
-                GetComponent<Character_Stat>().AddMoney(c);
+                GetComponent<Character_Stat>().AddMoney(gold);
                 // Nearby heroes also count the creep as a kill in their match statistics.
                 GetComponent<Character_Stat>().matchStatistic.MobsKill += 1;
                 Instantiate(moneyAddetEffect, hu.transform.position, moneyAddetEffect.transform.rotation);
