@@ -23,20 +23,20 @@ public class ExplosionTimer : MonoBehaviour
     {
         // Radius 10 around this object; trigger colliders are skipped so range and sensor volumes
         // are not hit.
-        Collider[] cold = Physics.OverlapSphere(transform.position, 10);
-        for (int i = 0; i < cold.Length; i++)
+        Collider[] colliders = Physics.OverlapSphere(transform.position, 10);
+        for (int i = 0; i < colliders.Length; i++)
         {
-            if (cold[i].isTrigger == false)
+            if (colliders[i].isTrigger == false)
             {
-                if (cold[i].tag.Equals("mob") || cold[i].tag.Equals("emenem"))
+                if (colliders[i].tag.Equals("mob") || colliders[i].tag.Equals("emenem"))
                 {
-                    if (cold[i].GetComponent<Character_Stat>())
+                    if (colliders[i].GetComponent<Character_Stat>())
                     {
-                        cold[i].GetComponent<Character_Stat>().Hit(damage, hu);
+                        colliders[i].GetComponent<Character_Stat>().Hit(damage, hu);
                     }
                     // Every matching collider must carry a Rigidbody, even ones without
                     // Character_Stat, or this line throws.
-                    cold[i].GetComponent<Rigidbody>().AddForce(((cold[i].transform.position -
+                    colliders[i].GetComponent<Rigidbody>().AddForce(((colliders[i].transform.position -
                    transform.position).normalized) * 500000);
                 }
             }
@@ -48,17 +48,17 @@ public class ExplosionTimer : MonoBehaviour
     }
     IEnumerator   Timer()
     {
-        // q counts down from timer, so with timer 3 the labels read 3, 2, 1, one per second, and
+        // secondsLeft counts down from timer, so with timer 3 the labels read 3, 2, 1, one per second, and
         // explos runs after the third wait.
-        int q = timer;
+        int secondsLeft = timer;
         for (int i = 0; i < timer; i++)
         {
           GameObject txt = Instantiate(Wive, transform.position, transform.rotation) as GameObject;
             txt.GetComponent<Rigidbody>().AddForce(Vector3.up * 500);
-            txt.transform.GetChild(0).GetComponent<Text>().text = q.ToString();
+            txt.transform.GetChild(0).GetComponent<Text>().text = secondsLeft.ToString();
             txt.transform.GetChild(0).GetComponent<Text>().color = Color.yellow;
             Destroy(txt,0.7f);
-            q--;
+            secondsLeft--;
             yield return new WaitForSeconds(1);
         }
         explos();
