@@ -46,22 +46,22 @@ public class Ability_uno : MonoBehaviour {
 		}
 	}
 		
-	void hit(GameObject b){
+	void hit(GameObject target){
 		// Effects are spawned before damage is applied to the target.
-		Fx(b);	
-		Hitter.Hit(b,charAbility.player,charAbility.setup[charAbility.level].damage);
+		Fx(target);	
+		Hitter.Hit(target,charAbility.player,charAbility.setup[charAbility.level].damage);
 	}
-	void Fx(GameObject b){
+	void Fx(GameObject target){
 		Instantiate(fxSetup.particleFx, transform.position + new Vector3(0,2,0), transform.rotation);
-		Instantiate(fxSetup.particleFx, b.transform.position + new Vector3(0,2,0), b.transform.rotation);
+		Instantiate(fxSetup.particleFx, target.transform.position + new Vector3(0,2,0), target.transform.rotation);
 		// The line runs between points 2 units above caster and target and lasts half a second.
-		GameObject bob = Instantiate<GameObject>(fxSetup.lineFx);		
-		LineRenderer lin = bob.GetComponent<LineRenderer>();								
-		lin.SetPosition(0, transform.position + new Vector3(0,2,0));
-		lin.SetPosition(1, b.transform.position + new Vector3(0,2,0));
+		GameObject line = Instantiate<GameObject>(fxSetup.lineFx);		
+		LineRenderer lineRenderer = line.GetComponent<LineRenderer>();								
+		lineRenderer.SetPosition(0, transform.position + new Vector3(0,2,0));
+		lineRenderer.SetPosition(1, target.transform.position + new Vector3(0,2,0));
 		
 		GetComponent<AudioSource>().PlayOneShot(fxSetup.soundFx);
-		Destroy(bob,0.5f);		
+		Destroy(line,0.5f);		
 	}
 	
 	void OnDeath(GameObject b){
