@@ -12,10 +12,10 @@ public class Ability_pasive : MonoBehaviour {
 			+"Range: "+CharAbility.setup[1].range+"/"+CharAbility.setup[2].range+"/"+CharAbility.setup[3].range+"/"+CharAbility.setup[4].range+"          (passive)";
 		
 	}	
-	void Effect(GameObject b,float damage){		
+	void Effect(GameObject attacker,float damage){		
 		// Attack events fire for every character, so only this player's blows count. Level 0 means
 		// the passive is not learned.
-		if(b.Equals(CharAbility.player)){
+		if(attacker.Equals(CharAbility.player)){
 			if(CharAbility.level == 0)
 				return;
 			Collider[] colls = Physics.OverlapSphere(transform.position,CharAbility.setup[CharAbility.level].range);	
@@ -27,12 +27,12 @@ public class Ability_pasive : MonoBehaviour {
 					// A temporary object converts the target's world position into the parent's
 					// local space, so the direction is measured in that frame. It is destroyed on
 					// every pass.
-					GameObject a = new GameObject();
-					a.transform.position = colls[i].transform.position;
-					a.transform.parent = transform.parent;
-					Vector3 d =  (a.transform.localPosition - transform.localPosition).normalized;
+					GameObject marker = new GameObject();
+					marker.transform.position = colls[i].transform.position;
+					marker.transform.parent = transform.parent;
+					Vector3 direction =  (marker.transform.localPosition - transform.localPosition).normalized;
 					// Only targets ahead along the parent's local z axis are hit.
-					if(d.z>0){
+					if(direction.z>0){
 						if(Hitter.IsGreen(colls[i].gameObject) != Hitter.IsGreen(CharAbility.player)){
 							// The bonus is a percentage of the triggering blow: 40 damage at 25
 							// gives 10.
@@ -42,7 +42,7 @@ public class Ability_pasive : MonoBehaviour {
 							Destroy(clone2,2f);
 						}																	
 					}
-					Destroy(a);
+					Destroy(marker);
 				}
 			}
 		}
