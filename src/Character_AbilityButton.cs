@@ -26,8 +26,8 @@ public class Character_AbilityButton : MonoBehaviour {
 	public GameObject[] levelFild;
 
 	private float time;
-	private float tm;
-	private float dtimer;
+	private float coolDownTime;
+	private float holdTime;
 
 	public bool up;
 	private bool buttonDown;
@@ -79,9 +79,9 @@ public class Character_AbilityButton : MonoBehaviour {
 		}
 	}
 
-	public void CoolDown(float t){
-		time = t;
-		tm = t;
+	public void CoolDown(float seconds){
+		time = seconds;
+		coolDownTime = seconds;
 		fild.type = Image.Type.Filled;
 		fild.sprite = GetComponent<Image> ().sprite;
 		fild.gameObject.SetActive (true);
@@ -98,7 +98,7 @@ public class Character_AbilityButton : MonoBehaviour {
 		GetComponent<Button> ().interactable = false;
 		while (time >0) {
 			time-=0.02f;
-			fild.fillAmount = time * 1f / tm;
+			fild.fillAmount = time / coolDownTime;
 			yield return new WaitForSeconds(0.02f);
 		}
 		GetComponent<Button> ().interactable = true;
@@ -166,10 +166,10 @@ public class Character_AbilityButton : MonoBehaviour {
 
 	void FixedUpdate() {
 		if (buttonDown) {
-			dtimer += Time.deltaTime;
+			holdTime += Time.deltaTime;
 
 			// Holding for 0.5 s shows the description once per press; Stop resets this.
-			if (dtimer >= 0.5f && !created) {
+			if (holdTime >= 0.5f && !created) {
 				discriptionPanel.transform.GetChild (0).GetComponent<Text> ().text = charAbility.discription;
 				discriptionPanel.SetActive (true);
 				click = false;
@@ -187,7 +187,7 @@ public class Character_AbilityButton : MonoBehaviour {
 		buttonDown = false;
 		created = false;
 		discriptionPanel.SetActive (false);
-		dtimer = 0;
+		holdTime = 0;
 	}
 
 	void OnDestroy(){
