@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// </summary>
 public class Character_abilityLevelUpButton : MonoBehaviour
 {
-    public delegate void fuck();
-    public static event fuck Up;
+    public delegate void upPressed();
+    public static event upPressed Up;
     public Text count;   
     public int c;
     void Awake()
@@ -17,12 +17,12 @@ public class Character_abilityLevelUpButton : MonoBehaviour
         gameObject.SetActive(false);
         Character_Stat.AddPoint += StratUping; 
     }
-    public void StratUping(int id)
+    public void StratUping(int points)
     {
         gameObject.SetActive(true);
-        c = id;
+        c = points;
         count.text = c.ToString();
-        if (id <= 0)
+        if (points <= 0)
         {
             gameObject.SetActive(false);
         }
