@@ -9,7 +9,7 @@ using System;
 /// </summary>
 public class Character_Stat : MonoBehaviour {
 
-	public static event dt DeathEv;
+	public static event died DeathEv;
 	public static event points AddPoint;
 
 	public Transform respoint;
@@ -81,12 +81,12 @@ public class Character_Stat : MonoBehaviour {
 
 	}
 
-	public void AddXp(int p){
+	public void AddXp(int xp){
 		// Xp stops at level 15.
 		if (level > 15) {
 			return;
 		}
-		levelStat.xp += p;
+		levelStat.xp += xp;
 		// Level is the highest threshold reached, e.g. thresholds [100,250] with xp 260 give level
 		// 2.
 		for (int i = 0; i < levelStat.xpToNextLevel.Length; i++) {
@@ -132,9 +132,9 @@ public class Character_Stat : MonoBehaviour {
 		st.moveSpeed_clear=st.moveSpeed;
 		st.attackSpeed_clear=st.attackSpeed;
 		// Re-adds starting money through AddMoney so the text and clamping are applied.
-		int m = inventory.money;
+		int startMoney = inventory.money;
 		inventory.money = 0;
-		AddMoney (m);
+		AddMoney (startMoney);
 		if (!GetComponent<SphereCollider> ()) {
 			gameObject.AddComponent<SphereCollider> ();
 		}
@@ -190,10 +190,10 @@ public class Character_Stat : MonoBehaviour {
 	}
 
 	public void SoundFx(AudioClip clip){
-		GameObject o = new GameObject ();
-		o.AddComponent<AudioSource> ().rolloffMode = AudioRolloffMode.Linear;
-		o.GetComponent<AudioSource> ().PlayOneShot (clip);
-		Destroy (o, clip.length);
+		GameObject soundObject = new GameObject ();
+		soundObject.AddComponent<AudioSource> ().rolloffMode = AudioRolloffMode.Linear;
+		soundObject.GetComponent<AudioSource> ().PlayOneShot (clip);
+		Destroy (soundObject, clip.length);
 	}
 
 	public void LevelUp(){
@@ -300,9 +300,9 @@ public class Character_Stat : MonoBehaviour {
 
 	}
 
-	public void Hit(float d,GameObject kill){
-		killer = kill;		
-		st.hp -= d;
+	public void Hit(float damage,GameObject attacker){
+		killer = attacker;		
+		st.hp -= damage;
 		if (stat) {
 			statClone.GetComponent<Stat_fly> ().hpBar.value = st.hp;
 		}
@@ -379,6 +379,6 @@ public class Character_Stat : MonoBehaviour {
 		public int[] xpToNextLevel;
 	}
 
-	public delegate void dt(GameObject b);
+	public delegate void died(GameObject dead);
 	public delegate void points(int count);
 }
