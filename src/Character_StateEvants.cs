@@ -17,7 +17,7 @@ public class Character_StateEvants : MonoBehaviour
     private Character_Stat stat;
     public Vector3 target;
     public bool attack;
-    private GameObject Target;
+    private GameObject attackTarget;
     private bool started;
     public List<GameObject> persons = new List<GameObject>();
     private NavMeshPath path;
@@ -65,9 +65,9 @@ public class Character_StateEvants : MonoBehaviour
     /// Only one auto-attack loop runs at a time; a second call while it runs just swaps the target
     /// it reads on its next pass.
     /// </summary>
-    public void AutoAttack(GameObject t)
+    public void AutoAttack(GameObject victim)
     {
-        Target = t;
+        attackTarget = victim;
         if (!started)
         StartCoroutine(autoAttack());
     }
@@ -86,9 +86,9 @@ public class Character_StateEvants : MonoBehaviour
             
             ClearList();
             GameObject mob;
-            if (Target)
+            if (attackTarget)
             {
-                mob = Target;
+                mob = attackTarget;
             }else if (persons.Count > 0)
             {
                 mob = persons[0];
