@@ -23,17 +23,17 @@ public class Character_AbilityPanel : MonoBehaviour {
 		buttons = new GameObject[abilityCount];
 		for (int i = 0; i < abilityCount; i++) {
 			
-			GameObject p = Instantiate (buttonPrefub)as GameObject;
-			p.transform.parent = transform;
-			p.GetComponent<Character_AbilityButton> ().AbilityId = i;
-			p.SetActive (true);
+			GameObject button = Instantiate (buttonPrefub)as GameObject;
+			button.transform.parent = transform;
+			button.GetComponent<Character_AbilityButton> ().AbilityId = i;
+			button.SetActive (true);
 			// Reset scale after reparenting so the button keeps its prefab size under the panel.
-			p.transform.localScale=new Vector3(1,1,1);
+			button.transform.localScale=new Vector3(1,1,1);
 			// Missing icons leave the prefab sprite in place.
 			if (abilityIcons.Length > i) {
-				p.GetComponent<Image> ().sprite = abilityIcons [i];
+				button.GetComponent<Image> ().sprite = abilityIcons [i];
 			}
-			buttons [i] = p;
+			buttons [i] = button;
 		}
 	}
 }
