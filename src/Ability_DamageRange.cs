@@ -68,9 +68,9 @@ public class Ability_DamageRange : MonoBehaviour {
 		Destroy(spher,1);
 	}
 	
-	void OnDeath(GameObject b){
+	void OnDeath(GameObject dead){
 		// Death events come from every character, so only this player's death stops the pulses.
-		if(b.Equals(CharAbility.player)){
+		if(dead.Equals(CharAbility.player)){
 			StopAllCoroutines();
 		}
 	}

@@ -64,8 +64,8 @@ public class Ability_uno : MonoBehaviour {
 		Destroy(line,0.5f);		
 	}
 	
-	void OnDeath(GameObject b){
-		if(b.Equals(charAbility.player)){
+	void OnDeath(GameObject dead){
+		if(dead.Equals(charAbility.player)){
 			StopAllCoroutines();
 		}
 	}
