@@ -40,13 +40,13 @@ public class Legioner_Health : MonoBehaviour
         
     }
 
-    void Use(int i)
+    void Use(int id)
     {
         if(level > 3)
         {
             level = 3;
         }
-        if (i == 2)
+        if (id == 2)
         {
             GetComponent<Legioner_ability>().UnDisableAllButtons();
             // The heal is done by calling Hit with the table value for this level; the sign of
