@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class Spel_stan : MonoBehaviour {
 	public float coolDown;
-	bool death;
+	bool stunOver;
 
 	public GameObject stunFx;
 	private GameObject clone;
@@ -37,9 +37,9 @@ public class Spel_stan : MonoBehaviour {
 	}
     void Update()
     {
-        // Forces the idle state every frame while the stun lasts; death is cleared by Use and set
+        // Forces the idle state every frame while the stun lasts; stunOver is cleared by Use and set
         // again in OnDisable.
-        if (GetComponent<Animator>() && !death){
+        if (GetComponent<Animator>() && !stunOver){
             GetComponent<Animator>().SetInteger("state", 0);
         }
     }
@@ -51,7 +51,7 @@ public class Spel_stan : MonoBehaviour {
 		if (GetComponent<Character_StateEvants>()) {
 			GetComponent<Character_StateEvants>().Stop();
 		}
-		death = false;
+		stunOver = false;
 	}
     void OnEnable()
     {
@@ -66,6 +66,6 @@ public class Spel_stan : MonoBehaviour {
         }
 
         Destroy(clone);
-        death = true;
+        stunOver = true;
     }
 }
