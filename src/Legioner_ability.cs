@@ -130,21 +130,21 @@ public class Legioner_ability : MonoBehaviour
     void Fx(GameObject target)
     {
         Vector3 centr = new Vector3(0,3,0);
-        GameObject cl = Instantiate(effectSetup.particleStart);                                          
+        GameObject start = Instantiate(effectSetup.particleStart);                                          
         GameObject end = Instantiate(effectSetup.particleEnd);
                
-        GameObject go = new GameObject();
+        GameObject line = new GameObject();
                                     
-        go.name = "line " + gameObject.name;
-        go.AddComponent<LineRenderer>();                                    
+        line.name = "line " + gameObject.name;
+        line.AddComponent<LineRenderer>();                                    
             
-        go.GetComponent<LineRenderer>().SetPosition(0, transform.position + centr);            
-        go.GetComponent<LineRenderer>().SetPosition(1, target.transform.position + centr);
-        go.GetComponent<LineRenderer>().material = effectSetup.m;
-        StartCoroutine(Animate(go.GetComponent<LineRenderer>()));
+        line.GetComponent<LineRenderer>().SetPosition(0, transform.position + centr);            
+        line.GetComponent<LineRenderer>().SetPosition(1, target.transform.position + centr);
+        line.GetComponent<LineRenderer>().material = effectSetup.m;
+        StartCoroutine(Animate(line.GetComponent<LineRenderer>()));
                            
 
-        cl.transform.position = transform.position;
+        start.transform.position = transform.position;
         end.transform.position = target.transform.position;
         GetComponent<AudioSource>().PlayOneShot(effectSetup.AudioFx);
 
@@ -156,7 +156,7 @@ public class Legioner_ability : MonoBehaviour
     /// </summary>
     IEnumerator Animate(LineRenderer line)
     {
-        int a = 0;
+        int textureIndex = 0;
         Vector3 centr = new Vector3(0, 3, 0);
         for (int i = 0; i < 7; i++)
         {
@@ -164,13 +164,13 @@ public class Legioner_ability : MonoBehaviour
             {
                 // The index is raised before it is used, so the first texture shown is index 1
                 // when more than one exists; with a single texture it wraps to 0.
-                a++;
-                if (a == effectSetup.textures.Length)
+                textureIndex++;
+                if (textureIndex == effectSetup.textures.Length)
                 {
-                    a = 0;
+                    textureIndex = 0;
                 }
                 line.transform.localScale = new Vector3(1, transform.localScale.y - 0.1f, 1);
-                line.material.mainTexture = effectSetup.textures[a];
+                line.material.mainTexture = effectSetup.textures[textureIndex];
                 line.GetComponent<LineRenderer>().SetPosition(0, transform.position + centr);
                 if (mainTarget)
                 {
