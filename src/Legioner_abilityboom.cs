@@ -115,8 +115,8 @@ public class Legioner_abilityboom : MonoBehaviour {
     IEnumerator Anim(GameObject target)
     {
         Vector3 offset = new Vector3(0, 15, 0);
-        GameObject gs1 = Instantiate(fx.particleStart) as GameObject;
-        GameObject gs2 = Instantiate(fx.particleEnd) as GameObject;
+        GameObject start = Instantiate(fx.particleStart) as GameObject;
+        GameObject end = Instantiate(fx.particleEnd) as GameObject;
 
         GameObject line = new GameObject();
         
@@ -126,8 +126,8 @@ public class Legioner_abilityboom : MonoBehaviour {
         line.GetComponent<LineRenderer>().SetPosition(0, target.transform.position);
         line.GetComponent<LineRenderer>().SetPosition(1, target.transform.position + offset);
         line.GetComponent<LineRenderer>().material = fx.m;
-        gs1.transform.position = target.transform.position;
-        gs2.transform.position = target.transform.position + offset;
+        start.transform.position = target.transform.position;
+        end.transform.position = target.transform.position + offset;
         GetComponent<AudioSource>().PlayOneShot(fx.AudioFx);
         int animindex = 0;
         for (int i = 0; i < 10; i++)
