@@ -26,12 +26,12 @@ public class Stat_fly : MonoBehaviour
             }
             else transform.position = new Vector3(Target.transform.position.x, Target.transform.position.y + hight, Target.transform.position.z);
         }
-        int x = (int)hpBar.value;
+        int hp = (int)hpBar.value;
         // A bar at 0 or below still reads 1, so a dying unit never shows 0.
-        if(x <= 1)
+        if(hp <= 1)
         {
-            x = 1;
+            hp = 1;
         }
-        txt.text = x.ToString() + " / " + ((int)hpBar.maxValue).ToString();
+        txt.text = hp.ToString() + " / " + ((int)hpBar.maxValue).ToString();
     }
 }
