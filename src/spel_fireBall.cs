@@ -35,10 +35,10 @@ public class Spel_fireBall : MonoBehaviour {
 	}
 	
 	void Damage(){
-		GameObject pr = Instantiate (projectile, transform.position, transform.rotation) as GameObject;
+		GameObject clone = Instantiate (projectile, transform.position, transform.rotation) as GameObject;
 		// The projectile uses this spell's Spel_stat, which provides its damage and stun.
-		pr.GetComponent<Spel_projectile>().stat = gameObject.GetComponent<Spel_stat>();
-		pr.GetComponent<Spel_projectile>().target = target;
+		clone.GetComponent<Spel_projectile>().stat = gameObject.GetComponent<Spel_stat>();
+		clone.GetComponent<Spel_projectile>().target = target;
 	}
 	
 	
