@@ -60,13 +60,13 @@ public class Spel_projectile : MonoBehaviour {
 		if (soundFx) {
 			// The sound plays on a separate object so it keeps playing after the projectile is
 			// destroyed.
-			GameObject go = new GameObject ();
-			go.transform.position = transform.position;
-			go.AddComponent<AudioSource>();
-			go.GetComponent<AudioSource>().PlayOneShot(soundFx);
-			go.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
-			go.name = "soundFx";
-			Destroy(go, soundFx.length);
+			GameObject soundObject = new GameObject ();
+			soundObject.transform.position = transform.position;
+			soundObject.AddComponent<AudioSource>();
+			soundObject.GetComponent<AudioSource>().PlayOneShot(soundFx);
+			soundObject.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
+			soundObject.name = "soundFx";
+			Destroy(soundObject, soundFx.length);
 		}
 
 		Instantiate (Fx, transform.position, transform.rotation);
