@@ -31,7 +31,7 @@ public class UseSpel : MonoBehaviour {
 
 	IEnumerator CoolDown(){	
 		float time = spel.GetComponent<Spel_stat> ().coolDown;
-		float tik = time;
+		float fullTime = time;
 		GetComponent<Button> ().interactable = false;
 		// The lock ends 0.5 s before the cooldown does; with a 3 s cooldown the fill starts near
 		// 2.4/3 and the button unlocks after about 2.5 s.
@@ -39,7 +39,7 @@ public class UseSpel : MonoBehaviour {
 		while (time > 0) {
 			yield return new WaitForSeconds(.1f);
 			time -= .1f;
-			fill.fillAmount = time * (1 / tik);
+			fill.fillAmount = time * (1 / fullTime);
 		}
 		GetComponent<Button> ().interactable = true;
 	}
