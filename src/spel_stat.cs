@@ -35,20 +35,20 @@ public class Spel_stat : MonoBehaviour {
 	/// <summary>
 	/// damageScale multiplies damage: 1 gives the full value, 0.5 gives half.
 	/// </summary>
-	public void Hit(GameObject t, float damageScale ){
+	public void Hit(GameObject victim, float damageScale ){
 
-		Hitter.Hit (t, hu, damage*damageScale);
+		Hitter.Hit (victim, hu, damage*damageScale);
 
 		// A stun is applied only when stanTime is positive, reusing the Spel_stan component that
 		// is already on the target.
 		if (stun.stanTime > 0) {
-			if (!t.GetComponent<Spel_stan>()) {
-				t.AddComponent<Spel_stan>();
+			if (!victim.GetComponent<Spel_stan>()) {
+				victim.AddComponent<Spel_stan>();
 			}
-			t.GetComponent<Spel_stan>().stunFx = stun.stunFxPartical;
-			t.GetComponent<Spel_stan>().coolDown = stun.stanTime;
-			t.GetComponent<Spel_stan>().enabled = true;
-			t.GetComponent<Spel_stan>().Use();
+			victim.GetComponent<Spel_stan>().stunFx = stun.stunFxPartical;
+			victim.GetComponent<Spel_stan>().coolDown = stun.stanTime;
+			victim.GetComponent<Spel_stan>().enabled = true;
+			victim.GetComponent<Spel_stan>().Use();
 		}
 	}
 }
