@@ -33,14 +33,12 @@ public class RayCastRectColider : MonoBehaviour {
     }
     public Vector4 Rect()
     {
-        Vector4 _rect;
         float minX = gameObject.GetComponent<RectTransform>().position.x - gameObject.GetComponent<RectTransform>().rect.width / 2;
         float maxX = gameObject.GetComponent<RectTransform>().position.x + gameObject.GetComponent<RectTransform>().rect.width / 2;
 
         float minY = gameObject.GetComponent<RectTransform>().position.y - gameObject.GetComponent<RectTransform>().rect.height / 2;
         float maxY = gameObject.GetComponent<RectTransform>().position.y + gameObject.GetComponent<RectTransform>().rect.height / 2;
-         _rect = new Vector4(minX, minY, maxX, maxY);
-        return _rect;
+        return new Vector4(minX, minY, maxX, maxY);
     }
 	// Update is called once per frame
 	void Update ()
