@@ -38,7 +38,7 @@ public class Creep : MonoBehaviour {
     public GameObject[] wayPoints;
 	public GameObject target;
     public Animator animator;
-    GameObject ob;
+    GameObject detourPoint;
     GameObject hpBar;
     public Character_AnimEvents Ev;
     NavMeshAgent agent;
@@ -151,8 +151,8 @@ public class Creep : MonoBehaviour {
         
 
         if (deathFx) {
-            GameObject decreep = Instantiate(deathFx, transform.position, transform.rotation) as GameObject;
-            Destroy(decreep, 2f);
+            GameObject fx = Instantiate(deathFx, transform.position, transform.rotation) as GameObject;
+            Destroy(fx, 2f);
         }
         Destroy(this.gameObject);
     }
@@ -166,9 +166,9 @@ public class Creep : MonoBehaviour {
         if (persons.Count == 0)
         {
             // A detour point counts as reached within 2 units and is removed.
-            if (ob && Vector3.Distance(transform.position, ob.transform.position) <= 2)
+            if (detourPoint && Vector3.Distance(transform.position, detourPoint.transform.position) <= 2)
             {
-                Destroy(ob);
+                Destroy(detourPoint);
                 target = null;
                 return;
             }
@@ -232,34 +232,34 @@ public class Creep : MonoBehaviour {
     }
 
     /// <summary>
-    /// Places a temporary detour point 4 units ahead and 4 units to the side away from p; it is
+    /// Places a temporary detour point 4 units ahead and 4 units to the side away from obstacle; it is
     /// removed after 5 s.
     /// </summary>
-    public void Obstacl(GameObject p)
+    public void Obstacl(GameObject obstacle)
     {
-        if (!ob)
+        if (!detourPoint)
         {
-            GameObject gob2 = new GameObject();
-            gob2.transform.parent = transform;
+            GameObject point = new GameObject();
+            point.transform.parent = transform;
 
-            GameObject gob22 = new GameObject();
-            gob22.transform.position = p.transform.position;
-            gob22.transform.parent = transform;
+            GameObject sideMarker = new GameObject();
+            sideMarker.transform.position = obstacle.transform.position;
+            sideMarker.transform.parent = transform;
 
-            if (gob22.transform.localPosition.x <= 0)
+            if (sideMarker.transform.localPosition.x <= 0)
             {
-                gob2.transform.localPosition = new Vector3(4, 0, 4);
+                point.transform.localPosition = new Vector3(4, 0, 4);
             }
             else
             {
-                gob2.transform.localPosition = new Vector3(-4, 0, 4);
+                point.transform.localPosition = new Vector3(-4, 0, 4);
             }
-            gob2.transform.parent = transform.parent;
+            point.transform.parent = transform.parent;
 
-            target = gob2;
-            ob = gob2;
-            Destroy(gob22);
-            Destroy(gob2, 5);
+            target = point;
+            detourPoint = point;
+            Destroy(sideMarker);
+            Destroy(point, 5);
         }
     }
 
