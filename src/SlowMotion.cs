@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class SlowMotion : MonoBehaviour
 {
     public float speed;
-    bool b;
+    bool slowed;
     // Use this for initialization
     void Start()
     {
@@ -13,19 +13,19 @@ public class SlowMotion : MonoBehaviour
     }
     public IEnumerator  Slow (float time)
     {
-        // b stops repeated slows from halving the speed again while one is already running.
-        if (!b)
+        // slowed stops repeated slows from halving the speed again while one is already running.
+        if (!slowed)
         {
             speed = GetComponent<NavMeshAgent>().speed;
             GetComponent<NavMeshAgent>().speed = GetComponent<NavMeshAgent>().speed / 2;
-            b = true;
+            slowed = true;
         }
         yield return new WaitForSeconds(time);
         GetComponent<NavMeshAgent>().speed = speed;
-        b = false;
+        slowed = false;
     }
     public void StartSlow (float time) 
-    {   if(!b) StartCoroutine(Slow(time));
+    {   if(!slowed) StartCoroutine(Slow(time));
     }
     // Update is called once per frame
     void Update()
