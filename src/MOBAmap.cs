@@ -14,8 +14,8 @@ public class MOBAmap : MonoBehaviour
     public GameObject GamePanel;
 
 
-    private Vector3 v1;
-    private Vector3 v2;
+    private Vector3 gCastlePos;
+    private Vector3 rCastlePos;
     public GameObject gCastle;
     public GameObject rCastle;
 
@@ -62,8 +62,8 @@ public class MOBAmap : MonoBehaviour
     {
         // Positions are cached because the castle objects are destroyed later and can no longer be
         // read.
-        v1 = gCastle.transform.position;
-        v2 = rCastle.transform.position;
+        gCastlePos = gCastle.transform.position;
+        rCastlePos = rCastle.transform.position;
     }
     void Update()
     {
@@ -75,15 +75,15 @@ public class MOBAmap : MonoBehaviour
             if (gCastle)
             {
                 winPanel.SetActive(true);
-                // Win means the red castle fell, so the camera goes to its cached position v2.
-                cam.mapTarget = Instantiate(new GameObject(), v2, transform.rotation) as GameObject;
+                // Win means the red castle fell, so the camera goes to its cached position rCastlePos.
+                cam.mapTarget = Instantiate(new GameObject(), rCastlePos, transform.rotation) as GameObject;
                 Debug.Log("win");
             }
 
             else
             {
                 loosePanel.SetActive(true);
-                cam.mapTarget = Instantiate(new GameObject(), v1, transform.rotation) as GameObject;
+                cam.mapTarget = Instantiate(new GameObject(), gCastlePos, transform.rotation) as GameObject;
                 Debug.Log("loose");
             }
             // The delay lets the panel and camera move show before the game freezes; Invoke still
