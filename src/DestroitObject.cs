@@ -14,7 +14,7 @@ public class DestroitObject : MonoBehaviour {
     public GameObject panel;
     public Slider hpBar;
     public Text hpTxt;
-    float hpp;
+    float maxHp;
     public bool isGreen;
     GameObject kil;
 
@@ -32,11 +32,11 @@ public class DestroitObject : MonoBehaviour {
         }
 
 
-        // hpp keeps the starting hp as the maximum for the text and the reward.
-        hpp = hp;
+        // maxHp keeps the starting hp as the maximum for the text and the reward.
+        maxHp = hp;
         if (hpTxt)
         {
-            hpTxt.text = ((int)hp).ToString() + " / " + ((int)hpp).ToString();
+            hpTxt.text = ((int)hp).ToString() + " / " + ((int)maxHp).ToString();
         }
 
 
@@ -54,11 +54,11 @@ public class DestroitObject : MonoBehaviour {
             // The text never shows below 1 while the structure still stands in this frame.
             if(hp < 1)
             {
-				hpTxt.text = "1 / " + ((int)hpp).ToString();
+				hpTxt.text = "1 / " + ((int)maxHp).ToString();
             }
             else
             {
-                hpTxt.text = ((int)hp).ToString() + " / " + ((int)hpp).ToString();
+                hpTxt.text = ((int)hp).ToString() + " / " + ((int)maxHp).ToString();
             }
         }
 
@@ -79,7 +79,7 @@ public class DestroitObject : MonoBehaviour {
             if (killer && killer.GetComponent<Character_Stat>())
             {
                 // The reward is 8-10% of the starting hp; with 1000 hp that is 80 to 100 gold.
-                killer.GetComponent<Character_Stat>().AddMoney((int)Random.Range(hpp / 10 * 0.8f, hpp / 10));
+                killer.GetComponent<Character_Stat>().AddMoney((int)Random.Range(maxHp / 10 * 0.8f, maxHp / 10));
             }
             Destroy(gameObject);
         }
