@@ -82,12 +82,12 @@ public class StaticTower : MonoBehaviour
             {
                 GameObject proj = Instantiate(projectile, muzzle.transform.position, muzzle.transform.rotation) as GameObject;
                 proj.GetComponent<TowerProjectile>().trajectory = new GameObject[2];
-                GameObject p = new GameObject();
-                p.transform.parent = muzzle.transform;
+                GameObject arcPoint = new GameObject();
+                arcPoint.transform.parent = muzzle.transform;
                 // The arc control point sits above and ahead of the muzzle by a quarter of the
                 // distance: a target 40 units off puts it 10 up and 10 forward.
-                p.transform.localPosition = new Vector3(0, Vector3.Distance(mob.transform.position, muzzle.transform.position) * 0.25f, Vector3.Distance(mob.transform.position, muzzle.transform.position) * 0.25f);
-                proj.GetComponent<TowerProjectile>().trajectory[0] = p;
+                arcPoint.transform.localPosition = new Vector3(0, Vector3.Distance(mob.transform.position, muzzle.transform.position) * 0.25f, Vector3.Distance(mob.transform.position, muzzle.transform.position) * 0.25f);
+                proj.GetComponent<TowerProjectile>().trajectory[0] = arcPoint;
                 proj.GetComponent<TowerProjectile>().trajectory[1] = mob;
                 // Damage is random in 0.7 to damage + 1; with damage 10 that is 7 to 11.
                 proj.GetComponent<TowerProjectile>().damage = Random.Range(damage * 0.7f, damage + 1);
@@ -96,7 +96,7 @@ public class StaticTower : MonoBehaviour
                 proj.SetActive(true);
                 // The control point is parented to the muzzle and removed after 10 seconds, so
                 // flights longer than that lose their arc point.
-                Destroy(p, 10);
+                Destroy(arcPoint, 10);
                 if (shotFx)
                 {
                     GetComponent<AudioSource>().PlayOneShot(shotFx);
