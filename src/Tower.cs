@@ -17,20 +17,20 @@ public class Tower : MonoBehaviour
     void Start()
     {
         // Lifetime rises 20% per level: with time 10 and level 2 it becomes 14.4.
-        float t = time;
+        float lifetime = time;
         for (int i = 0; i < level; i++)
         {
-            t *= 1.2f;
+            lifetime *= 1.2f;
         }
-        time = t;
+        time = lifetime;
         // Picks the highest tower model whose unlock level, index times levelRange, is at or below
         // level; index 0 always passes, so one is always chosen.
-        int y = towers.Length - 1;
+        int last = towers.Length - 1;
         for (int i = 0; i < towers.Length; i++)
         {
-            if ((y - i) * levelRange <= level)
+            if ((last - i) * levelRange <= level)
             {
-                mainTower = towers[y - i];
+                mainTower = towers[last - i];
                 break;
             }
         }
@@ -47,12 +47,12 @@ public class Tower : MonoBehaviour
         }
         else mainTower.GetComponent<TowerController>().speed = 15;
         // Damage also grows 20% per level, so level 3 gives Damage times 1.728.
-        float x = Damage;
+        float scaledDamage = Damage;
         for (int i = 0; i < level; i++)
         {
-            x *= 1.2f;
+            scaledDamage *= 1.2f;
         }
-        mainTower.GetComponent<TowerController>().damage = x;
+        mainTower.GetComponent<TowerController>().damage = scaledDamage;
     }
     private void FixedUpdate()
     {
