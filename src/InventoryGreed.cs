@@ -56,26 +56,26 @@ public class InventoryGreed : MonoBehaviour
 
         if (character.inventory.money >= invent[nItem.id].price)
         {
-            Inventory_item inven = null;
+            Inventory_item freeSlot = null;
             // The first player slot with id 777 receives the item. If none is empty, the full sign
             // is raised and we return before any money is taken.
             for (int i = 0; i < playerItems.Length; i++)
             {
                 if (playerItems[i].id == 777)
                 {
-                    inven = playerItems[i];
+                    freeSlot = playerItems[i];
                     break;
                 }
             }
-            if (inven == null)
+            if (freeSlot == null)
             {
                 InventoryMaster.fuul = true;
                 return;
             }
             character.AddMoney(-invent[nItem.id].price);
-            inven.gameObject.GetComponent<Image>().color = Color.white;
-            inven.gameObject.GetComponent<Image>().sprite = nItem.gameObject.GetComponent<Image>().sprite;
-            inven.id = nItem.id;
+            freeSlot.gameObject.GetComponent<Image>().color = Color.white;
+            freeSlot.gameObject.GetComponent<Image>().sprite = nItem.gameObject.GetComponent<Image>().sprite;
+            freeSlot.id = nItem.id;
             for (int i = 0; i < character.inventory.tools.Length; i++)
             {
                 if (!character.inventory.tools[i])
@@ -138,16 +138,16 @@ public class InventoryGreed : MonoBehaviour
             {
                 // Sprite, id and colour move together, so an empty transparent 777 slot can be
                 // swapped like a full one.
-                Sprite sp = draget.gameObject.GetComponent<Image>().sprite;
-                Color c = draget.gameObject.GetComponent<Image>().color;
-                int val = draget.id;
+                Sprite draggedSprite = draget.gameObject.GetComponent<Image>().sprite;
+                Color draggedColor = draget.gameObject.GetComponent<Image>().color;
+                int draggedId = draget.id;
                 draget.gameObject.GetComponent<Image>().sprite = selected.gameObject.GetComponent<Image>().sprite;
                 draget.id = selected.id;
                 draget.gameObject.GetComponent<Image>().color = selected.gameObject.GetComponent<Image>().color;
 
-                selected.gameObject.GetComponent<Image>().sprite = sp;
-                selected.id = val;
-                selected.gameObject.GetComponent<Image>().color = c;
+                selected.gameObject.GetComponent<Image>().sprite = draggedSprite;
+                selected.id = draggedId;
+                selected.gameObject.GetComponent<Image>().color = draggedColor;
                 character.inventEffect();
             }
         }
