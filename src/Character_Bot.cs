@@ -124,8 +124,8 @@ public class Character_Bot : MonoBehaviour {
 	/// was.
 	/// </summary>
 	public void NewTarget(){
-		int l = Random.Range(0,3);
-		switch (l) {
+		int lane = Random.Range(0,3);
+		switch (lane) {
 		case 0:
 			for(int i=0;i<line_1.Length;i++){
 				if(line_1[i]){
