@@ -88,5 +88,5 @@ public class Character_AnimEvents : MonoBehaviour {
 		transform.localPosition = new Vector3 (0, 0, 0);
 	}
 
-	public delegate void Funck(GameObject b, float damage);
+	public delegate void Funck(GameObject attacker, float damage);
 }
