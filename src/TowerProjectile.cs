@@ -14,13 +14,13 @@ public class TowerProjectile : MonoBehaviour
     public float speed;
     public bool isGreen;
 
-    int i = 0;
+    int current = 0;
 
     void Start()
     {
         if (trajectory.Length > 0)
         {
-            target = trajectory[i];
+            target = trajectory[current];
         }
         // Caps lifetime at 2.5 seconds; a shot that never arrives vanishes without exploding or
         // damaging.
@@ -40,30 +40,30 @@ public class TowerProjectile : MonoBehaviour
             }
         }
 
-        if (trajectory[i]) {
-            if (trajectory.Length > i)
+        if (trajectory[current]) {
+            if (trajectory.Length > current)
             {
-                if (i == 0 && trajectory.Length > 1)
+                if (current == 0 && trajectory.Length > 1)
                 {
                     // The first waypoint drifts toward the second while it is still the target.
-                    trajectory[i].transform.position = Vector3.Lerp(trajectory[i].transform.position, trajectory[i + 1].transform.position, speed * 0.1f * Time.deltaTime);
+                    trajectory[current].transform.position = Vector3.Lerp(trajectory[current].transform.position, trajectory[current + 1].transform.position, speed * 0.1f * Time.deltaTime);
                 }
                 // Within 0.5 units counts as reached; only the last waypoint receives the hit.
                 if (Vector3.Distance(target.transform.position, transform.position) <= 0.5f)
                 {
-                    if (i == trajectory.Length - 1)
+                    if (current == trajectory.Length - 1)
                     {
-                        Instantiate(Explosion, transform.position, trajectory[i].transform.rotation);
-                        if (timeSlow > 0 && trajectory[i].GetComponent<SlowMotion>())
-                            trajectory[i].GetComponent<SlowMotion>().StartSlow(timeSlow);
-                        Hitter.Hit(trajectory[i], gameObject, damage);
+                        Instantiate(Explosion, transform.position, trajectory[current].transform.rotation);
+                        if (timeSlow > 0 && trajectory[current].GetComponent<SlowMotion>())
+                            trajectory[current].GetComponent<SlowMotion>().StartSlow(timeSlow);
+                        Hitter.Hit(trajectory[current], gameObject, damage);
                         Destroy(gameObject);
                         return;
                     }
                     else
                     {
-                        i++;
-                        target = trajectory[i];
+                        current++;
+                        target = trajectory[current];
                     }
                 }
             }
