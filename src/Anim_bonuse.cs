@@ -5,9 +5,9 @@ public class Anim_bonuse : MonoBehaviour
     Animator Anim;
     public GameObject Game;
     public GameObject mised;
-    Vector3 Tras;
+    Vector3 startPosition;
 	void Start () {
-        Tras = transform.position;
+        startPosition = transform.position;
         Anim = GetComponent<Animator>();
         transform.rotation = new Quaternion(0,180,0,0);
 	}
@@ -49,6 +49,6 @@ public class Anim_bonuse : MonoBehaviour
 	
 	void Update () {
         // Keeps the object fixed at its start position.
-        transform.position = Tras; 
+        transform.position = startPosition; 
 	}
 }
