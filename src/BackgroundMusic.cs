@@ -8,13 +8,13 @@ public class BackgroundMusic : MonoBehaviour
     public AudioClip bonus;
     public AudioClip Story;
 
-    string s;
+    string lastLevelName;
 
     private static BackgroundMusic instance;
 
     void Awake()
     {
-        s = Application.loadedLevelName;
+        lastLevelName = Application.loadedLevelName;
 
         if (instance == null)
         {
@@ -43,7 +43,7 @@ public class BackgroundMusic : MonoBehaviour
 
     void Update()
     {
-        if (!s.Equals(Application.loadedLevelName))
+        if (!lastLevelName.Equals(Application.loadedLevelName))
         {
             if (Application.loadedLevelName.Equals("Menu"))
             {
@@ -67,7 +67,7 @@ public class BackgroundMusic : MonoBehaviour
                 this.GetComponent<AudioSource>().clip = Story;
                 this.GetComponent<AudioSource>().Play(); ;
             }
-            s = Application.loadedLevelName;
+            lastLevelName = Application.loadedLevelName;
         }
     }
 
