@@ -28,14 +28,14 @@ public class DataBase : MonoBehaviour
     /// </summary>
     public static void AddValueToIntArray(string name, int Value)
     {
-        int[] strArr = GetIntArray(name);
-        int[] newStrArr = new int[strArr.Length + 1];
-        for (int i = 0; i < strArr.Length; i++)
+        int[] intArr = GetIntArray(name);
+        int[] newIntArr = new int[intArr.Length + 1];
+        for (int i = 0; i < intArr.Length; i++)
         {
-            newStrArr[i] = strArr[i];
+            newIntArr[i] = intArr[i];
         }
-        newStrArr[newStrArr.Length - 1] = Value;
-        SetIntArray(newStrArr, name);
+        newIntArr[newIntArr.Length - 1] = Value;
+        SetIntArray(newIntArr, name);
     }
 
     public static int wave=1;
@@ -132,21 +132,21 @@ public class DataBase : MonoBehaviour
     public static void RemoveOneElemenIntArray(string ArrayName, int id)
     {
         int length = PlayerPrefs.GetInt(ArrayName + "length");
-        int[] oldStrArr = GetIntArray(ArrayName);
+        int[] oldIntArr = GetIntArray(ArrayName);
 
-        int[] newStrArr = new int[oldStrArr.Length - 1];
+        int[] newIntArr = new int[oldIntArr.Length - 1];
         int j = 0;
-        for (int i = 0; i < oldStrArr.Length; i++)
+        for (int i = 0; i < oldIntArr.Length; i++)
         {
             if (i != id)
             {
-                newStrArr[j] = oldStrArr[i];
+                newIntArr[j] = oldIntArr[i];
                 j++;
             }
             else { }
 
         }
-        SetIntArray(newStrArr, ArrayName);
+        SetIntArray(newIntArr, ArrayName);
     }
 
     /// <summary>
