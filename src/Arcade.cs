@@ -15,7 +15,7 @@ public class Arcade : MonoBehaviour {
 public void OpenShope(){
 		// One-shot flag. Clearing it below means the shop opens only once after it is set.
 		if(PlayerPrefs.GetInt("shope")==1){
-			menuManeger.GetComponent<MenuPanelManager>().FirstOpen = (Animator) shopePanel.GetComponent<Animator>();
+			menuManeger.GetComponent<MenuPanelManager>().FirstOpen = shopePanel.GetComponent<Animator>();
 			shopButtonMain.SetActive(false);
 			shopeButton.SetActive(true);
 			shopeMenuButton.SetActive(true);
