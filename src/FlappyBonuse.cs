@@ -20,8 +20,8 @@ public class FlappyBonuse : MonoBehaviour
     }
     public void Next()
     {
-        Arcade a = new Arcade();
-        a.LoadStory();
+        Arcade arcade = new Arcade();
+        arcade.LoadStory();
     }
 
     // Update is called once per frame
