@@ -49,8 +49,8 @@ public class FullscreenAdsProvider : MonoBehaviour
         if (LastStatus == Reign.InterstitialAdEvents.Cached)
         {
             var nowTicks = DateTime.Now.Ticks;
-            var tsC = new TimeSpan(nowTicks - _lastTimeAdsShown);
-            if (tsC.TotalSeconds > PER_AD_DELAY)
+            var sinceLastShown = new TimeSpan(nowTicks - _lastTimeAdsShown);
+            if (sinceLastShown.TotalSeconds > PER_AD_DELAY)
             {
                 ad.Show();
                 _lastTimeAdsShown = nowTicks;
