@@ -28,8 +28,8 @@ public class RayCaster : MonoBehaviour
             // frame.
             for (var i = 0; i < Input.touches.Length; i++)
             {
-                Ray ray2 = Camera.main.ScreenPointToRay(Input.touches[i].position);
-                if (Physics.Raycast(ray2.origin, ray2.direction, out hit))
+                Ray ray = Camera.main.ScreenPointToRay(Input.touches[i].position);
+                if (Physics.Raycast(ray.origin, ray.direction, out hit))
                 {
                     if (hit.transform.gameObject.tag.Equals("HP"))
                     {
@@ -76,8 +76,8 @@ public class RayCaster : MonoBehaviour
         if (Input.touchCount == 0 && Input.GetMouseButton(0))
         {
 
-            Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(ray2.origin, ray2.direction, out hit))
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray.origin, ray.direction, out hit))
             {
                 if (hit.transform.gameObject.tag.Equals("HP"))
                 {
