@@ -26,8 +26,8 @@ public class InsteterBonus : MonoBehaviour
     public bool left;
     public bool right;
     public bool end;
-    GameObject LeftE;
-    GameObject RightE;
+    GameObject leftEnemy;
+    GameObject rightEnemy;
 
     public void restart()
     {
@@ -43,13 +43,13 @@ public class InsteterBonus : MonoBehaviour
     }
     public void LeftInst()
     {
-        LeftE = Instantiate(emenems[Random.Range(0, emenems.Length)], Bak2.transform.position, new Quaternion(0, 90, 0, 90)) as GameObject;
-        LeftE.GetComponent<Animator>().SetInteger("Idle", Random.Range(0, 5));
+        leftEnemy = Instantiate(emenems[Random.Range(0, emenems.Length)], Bak2.transform.position, new Quaternion(0, 90, 0, 90)) as GameObject;
+        leftEnemy.GetComponent<Animator>().SetInteger("Idle", Random.Range(0, 5));
     }
     public void RightInst()
     {
-        RightE = Instantiate(emenems[Random.Range(0, emenems.Length)], Bak1.transform.position, new Quaternion(0, -90, 0, 90)) as GameObject;
-        RightE.GetComponent<Animator>().SetInteger("Idle", Random.Range(0, 5));
+        rightEnemy = Instantiate(emenems[Random.Range(0, emenems.Length)], Bak1.transform.position, new Quaternion(0, -90, 0, 90)) as GameObject;
+        rightEnemy.GetComponent<Animator>().SetInteger("Idle", Random.Range(0, 5));
     }
     public void DestroyLeft()
     {
@@ -60,7 +60,7 @@ public class InsteterBonus : MonoBehaviour
             // Each kill adds 0.01 to the drain, so after five kills a full timer lasts 10 seconds.
             GameSpeed += 0.01f;
             Invoke("ExplosionLeft", 0.2f);
-            Destroy(LeftE, 0.2f);
+            Destroy(leftEnemy, 0.2f);
         }
 
     }
@@ -72,14 +72,14 @@ public class InsteterBonus : MonoBehaviour
             Inst = true;
             GameSpeed += 0.01f;
             Invoke("ExplosionRight", 0.2f);
-            Destroy(RightE, 0.2f);
+            Destroy(rightEnemy, 0.2f);
         }
     }
 
 
 	public void ExplosionLeft ()
 	{
-    Instantiate(exploer, LeftE.transform.position, LeftE.transform.rotation);
+    Instantiate(exploer, leftEnemy.transform.position, leftEnemy.transform.rotation);
         time.value += 0.3f;
         // Score grows by 10 per kill, which the kills text divides back out.
         score += 10;
@@ -88,7 +88,7 @@ public class InsteterBonus : MonoBehaviour
     }
     public void ExplosionRight()
     {
-        Instantiate(exploer, RightE.transform.position, RightE.transform.rotation);
+        Instantiate(exploer, rightEnemy.transform.position, rightEnemy.transform.rotation);
         time.value += 0.3f;
         score += 10;
         camera.SetBool("boom", true);
@@ -118,8 +118,8 @@ public class InsteterBonus : MonoBehaviour
         if(Inst)
         {
           // Yields 0 or 1, so each side is equally likely.
-          int i = Random.Range(0,2);
-          if(i == 0)
+          int side = Random.Range(0,2);
+          if(side == 0)
           {
             left = true;
             LeftInst();
