@@ -81,17 +81,17 @@ public class Server : MonoBehaviour {
     }
 
     [RPC]
-    public void GamePud(float i)
+    public void GamePud(float cnopka)
     {
         // Each side writes the other player's input: host drives player2, client drives player1.
         if (Network.isServer)
         {
-            player2.GetComponent<comboController>().cnopkaudar= i;
+            player2.GetComponent<comboController>().cnopkaudar= cnopka;
      
         }
 
         if (Network.isClient)
-            player1.GetComponent<comboController>().cnopkaudar = i;
+            player1.GetComponent<comboController>().cnopkaudar = cnopka;
     }
 
 
