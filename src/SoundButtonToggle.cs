@@ -36,19 +36,19 @@ public class SoundButtonToggle : MonoBehaviour
 
     public void ToggleAction(bool isChecked)
     {
-        float maxValue;
+        float newValue;
         if (isChecked)
         {
             float value = SoundManager.instance.GetValueByType(Type);
-            maxValue = value > 0 ? value : 0.5f;
+            newValue = value > 0 ? value : 0.5f;
         }
         else
         {
-            maxValue = 0f;
+            newValue = 0f;
         }
 
 
-        SoundManager.instance.SetValueByType(maxValue, Type);
+        SoundManager.instance.SetValueByType(newValue, Type);
 
         if (ValueSlider != null)
         {
@@ -56,7 +56,7 @@ public class SoundButtonToggle : MonoBehaviour
                 ValueSlider.value = 0;
 
             if (isChecked && ValueSlider.value == 0)
-                ValueSlider.value = maxValue;
+                ValueSlider.value = newValue;
         }
     }
 }
