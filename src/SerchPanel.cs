@@ -22,7 +22,7 @@ public class SerchPanel : MonoBehaviour {
     public void ConnecCurentServer()
     {
         // Needs an object tagged "Server" carrying menu, or this throws.
-        menu m = GameObject.FindWithTag("Server").GetComponent<menu>();
-        m.Connect(Server_id);
+        menu lobby = GameObject.FindWithTag("Server").GetComponent<menu>();
+        lobby.Connect(Server_id);
     }
 }
