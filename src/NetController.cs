@@ -15,8 +15,8 @@ public class NetController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    // Group 1 is the network group for the spawned host.
-	    GameObject go= (GameObject)Network.Instantiate(Server,Vector3.back,transform.rotation,1);
-        go.GetComponent<Server>().ssel = sel;
+	    GameObject host= (GameObject)Network.Instantiate(Server,Vector3.back,transform.rotation,1);
+        host.GetComponent<Server>().ssel = sel;
 	}
 	
 	// Update is called once per frame
