@@ -36,8 +36,8 @@ public class colider : MonoBehaviour
             Instantiate(boom_main , transform.position, transform.rotation);
             Invoke("lose", 1.2f);
             losePanel.text = score.ToString();
-            shope k = new shope();
-            k.AddMany(score);
+            shope shop = new shope();
+            shop.AddMany(score);
             f.dai = true;
         }
         else
