@@ -18,9 +18,9 @@ public class mapGenerator : MonoBehaviour {
 		{
 			// Each segment spawns the next one 80 units ahead along x, so segments are assumed to
 			// be 80 long.
-			GameObject maps = Instantiate(Maps[Random.Range(0,Maps.Length)],transform.position+new Vector3(80,0,0),transform.rotation) as GameObject;
+			GameObject nextMap = Instantiate(Maps[Random.Range(0,Maps.Length)],transform.position+new Vector3(80,0,0),transform.rotation) as GameObject;
 			// The new segment removes this one when the player leaves it.
-			maps.GetComponent<mapGenerator>().lostMap=this.gameObject;
+			nextMap.GetComponent<mapGenerator>().lostMap=this.gameObject;
 		}
 	}
 
