@@ -66,9 +66,9 @@ public class menu : MonoBehaviour
         MasterServer.RequestHostList("AndroidFightingLobby");
         hostData = MasterServer.PollHostList();
 
-        for (int a = 0; a < SechPannel.transform.childCount; a++)
+        for (int i = 0; i < SechPannel.transform.childCount; i++)
         {
-            Destroy(SechPannel.transform.GetChild(a).gameObject);
+            Destroy(SechPannel.transform.GetChild(i).gameObject);
         }
 
         for (int i = 0; i < hostData.Length; i++)
