@@ -66,8 +66,8 @@ public class survivel : MonoBehaviour {
             Level++;
             many += 50*Level;
             player1.GetComponent<Stats>().hp = player1.GetComponent<Stats>().hp+0.1f;
-            GameObject boom1 = Instantiate(boom, player2.GetComponent<Adder>().cloneChar.transform.position, player2.GetComponent<Adder>().cloneChar.transform.rotation) as GameObject;
-            Destroy(boom1, 1.5f);
+            GameObject explosion = Instantiate(boom, player2.GetComponent<Adder>().cloneChar.transform.position, player2.GetComponent<Adder>().cloneChar.transform.rotation) as GameObject;
+            Destroy(explosion, 1.5f);
             
             // The new opponent's health stacks on the old value: starting at 0.5, after two kills
             // it is 0.5 + 0.5 + 1.0 = 2.0.
@@ -86,10 +86,10 @@ public class survivel : MonoBehaviour {
             player2.GetComponent<Stats>().dai = false;
             Destroy(player2.transform.GetChild(0).gameObject);
             player2.GetComponent<Adder>().add(Sel.CharP[UnityEngine.Random.Range(0, Sel.CharP.Length)]);
-            // Random.Range with int bounds excludes the maximum, so i is 0 or 1: spawn 2 units
+            // Random.Range with int bounds excludes the maximum, so side is 0 or 1: spawn 2 units
             // left or right of the hero.
-            int i = UnityEngine.Random.Range(0,2);
-            switch (i)
+            int side = UnityEngine.Random.Range(0,2);
+            switch (side)
             {
                 case 0:
                     player2.GetComponent<Adder>().cloneChar.transform.position = new Vector3(player1.transform.GetChild(0).position.x - 2, player1.transform.GetChild(0).position.y, player1.transform.GetChild(0).position.z);
