@@ -9,7 +9,7 @@ public class cameraController : MonoBehaviour
     public GameObject GamePanel;
     public GameObject baton;
     public selected s;
-    private float d;
+    private float farDistance;
     bool left, vieb, vieb2, skipb;
     void Start()
     {
@@ -84,17 +84,17 @@ public class cameraController : MonoBehaviour
         {
             if (Vector3.Distance(transform.position, player.transform.GetChild(0).transform.position) > Vector3.Distance(transform.position, player2.transform.GetChild(0).transform.position))
             {
-                d = Vector3.Distance(transform.position, player.transform.GetChild(0).transform.position);
+                farDistance = Vector3.Distance(transform.position, player.transform.GetChild(0).transform.position);
                 select = player;
             }
             else
             {
-                d = Vector3.Distance(transform.position, player2.transform.GetChild(0).transform.position);
+                farDistance = Vector3.Distance(transform.position, player2.transform.GetChild(0).transform.position);
                 select = player2;
             }
             // Pans only when the fighters' distances differ by more than 0.3 and the farther one
             // is beyond 5.3.
-            if (Mathf.Abs(Vector3.Distance(transform.position, player.transform.GetChild(0).transform.position) - Vector3.Distance(transform.position, player2.transform.GetChild(0).transform.position)) > 0.3f && d > 5.3f)
+            if (Mathf.Abs(Vector3.Distance(transform.position, player.transform.GetChild(0).transform.position) - Vector3.Distance(transform.position, player2.transform.GetChild(0).transform.position)) > 0.3f && farDistance > 5.3f)
             {
                 if ((select.transform.GetChild(0).position - transform.position).normalized.x > 0)
                 { left = false; }
@@ -115,20 +115,20 @@ public class cameraController : MonoBehaviour
             }
             if (GetComponent<Camera>().fieldOfView < 1000f)
             {
-                // Target field of view is d × 11, e.g. 66 for d = 6; it changes 10 degrees per
-                // second.
-                if (GetComponent<Camera>().fieldOfView < d * 11)
+                // Target field of view is farDistance × 11, e.g. 66 for farDistance = 6; it changes 10
+                // degrees per second.
+                if (GetComponent<Camera>().fieldOfView < farDistance * 11)
                 {
                     GetComponent<Camera>().fieldOfView = Mathf.Lerp(GetComponent<Camera>().fieldOfView, GetComponent<Camera>().fieldOfView + 10000f, 0.001f * Time.deltaTime);
                 }
-                if (GetComponent<Camera>().fieldOfView > d * 11)
+                if (GetComponent<Camera>().fieldOfView > farDistance * 11)
                 {
                     GetComponent<Camera>().fieldOfView = Mathf.Lerp(GetComponent<Camera>().fieldOfView, GetComponent<Camera>().fieldOfView - 10000f, 0.001f * Time.deltaTime);
 
                 }
             }
             // Fixed 0.1 blend per frame, so this eases faster at higher frame rates.
-            GetComponent<Camera>().orthographicSize = Mathf.Lerp(GetComponent<Camera>().orthographicSize, d / 2, 0.1f);
+            GetComponent<Camera>().orthographicSize = Mathf.Lerp(GetComponent<Camera>().orthographicSize, farDistance / 2, 0.1f);
         }
     }
 }
