@@ -124,8 +124,7 @@ public class AdsManager : MonoBehaviour
 
             options.resultCallback += result =>
             {
-                RewardResult rr = result;
-                callback(rr);
+                callback(result);
             };
 
             Advertisement.Show(RewardedVideoPlacement, options);
