@@ -8,7 +8,7 @@ public class ArmorStat : MonoBehaviour {
 		/// <summary>
 		/// Set after the first application, so the bonuses are added only once.
 		/// </summary>
-		bool aga;
+		bool applied;
 	// Use this for initialization
 	void Start () {
 	}
@@ -17,14 +17,14 @@ public class ArmorStat : MonoBehaviour {
 	void Update () 
 	{
 		// Checked each frame until an object tagged emenem exists.
-		if(gameObject.active&&!aga&&GameObject.FindWithTag("emenem")!=null){
+		if(gameObject.active&&!applied&&GameObject.FindWithTag("emenem")!=null){
 		GameObject.FindWithTag("emenem").GetComponent<Stats>().HandScale+=HandDamage;
 		GameObject.FindWithTag("emenem").GetComponent<Stats>().LagScale+=LagDamage;
 		// Hp raises both hpPoint and hp on the Stats of Emenem.
 		GameObject.FindWithTag("emenem").GetComponent<comboController>().Emenem.GetComponent<Stats>().hpPoint+=Hp;
 		GameObject.FindWithTag("emenem").GetComponent<comboController>().Emenem.GetComponent<Stats>().hp+=Hp;
 		GameObject.FindWithTag("emenem").GetComponent<comboController>().Emenem.GetComponent<Stats>().ep+=Ep;
-			aga=true;
+			applied=true;
 			}
 	}
 
