@@ -48,8 +48,8 @@ public class ExplosionTimer : MonoBehaviour
     }
     IEnumerator   Timer()
     {
-        // secondsLeft counts down from timer, so with timer 3 the labels read 3, 2, 1, one per second, and
-        // explos runs after the third wait.
+        // secondsLeft counts down from timer, so with timer 3 the labels read 3, 2, 1, one per second,
+        // and explos runs after the third wait.
         int secondsLeft = timer;
         for (int i = 0; i < timer; i++)
         {

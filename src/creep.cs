@@ -232,8 +232,8 @@ public class Creep : MonoBehaviour {
     }
 
     /// <summary>
-    /// Places a temporary detour point 4 units ahead and 4 units to the side away from obstacle; it is
-    /// removed after 5 s.
+    /// Places a temporary detour point 4 units ahead and 4 units to the side away from obstacle; it
+    /// is removed after 5 s.
     /// </summary>
     public void Obstacl(GameObject obstacle)
     {
